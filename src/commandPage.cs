@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Both methods are empty, so this component has no effect.
+/// </summary>
+public class commandPage : MonoBehaviour {
+
+    void Start() {
+        
+
+    }
+
+    void Update() {
+    }
+}
