@@ -1,0 +1,63 @@
+// Stand-in for the Unity event system (UnityEngine.EventSystems: the pointer handler interfaces, PointerEventData, EventSystem, UIBehaviour).
+// The host plays the event system's part through Pointer: it calls the handlers of the object under the pointer.
+using System.Linq;
+
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler { }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
+
+    public class BaseEventData { }
+
+    public class PointerEventData : BaseEventData
+    {
+        public Vector2 position;
+        public Vector2 scrollDelta;
+        public GameObject pointerEnter, pointerPress;
+    }
+
+    public class UIBehaviour : MonoBehaviour { }
+
+    public class EventSystem : UIBehaviour
+    {
+        static EventSystem currentSystem;
+        public static EventSystem current => currentSystem ??= new GameObject("EventSystem").AddComponent<EventSystem>();
+        /// <summary>The UI object the pointer is over, as the host last moved it.</summary>
+        public GameObject hovered { get; internal set; }
+        public bool IsPointerOverGameObject() => hovered && hovered.activeInHierarchy;
+        internal static void Forget() => currentSystem = null;
+    }
+
+    /// <summary>Host side: delivers pointer events to the first object, from the target up its parents, that handles them, as the event system would.</summary>
+    public static class Pointer
+    {
+        static T Handler<T>(GameObject target) where T : class
+        {
+            for (var t = target.transform; t != null; t = t.parent)
+            {
+                var h = t.gameObject.GetComponents<T>().FirstOrDefault(c => !(c is Behaviour b) || b.enabled);
+                if (h != null) return h;
+            }
+            return null;
+        }
+        static PointerEventData Data(GameObject target) => new PointerEventData { position = Input.mousePosition, pointerEnter = target, pointerPress = target };
+
+        public static void Enter(GameObject target) { EventSystem.current.hovered = target; Handler<IPointerEnterHandler>(target)?.OnPointerEnter(Data(target)); }
+        public static void Exit(GameObject target) { if (EventSystem.current.hovered == target) EventSystem.current.hovered = null; Handler<IPointerExitHandler>(target)?.OnPointerExit(Data(target)); }
+        public static void Down(GameObject target) { Input.mouseButtons[0] = true; Handler<IPointerDownHandler>(target)?.OnPointerDown(Data(target)); }
+        public static void Up(GameObject target) { Input.mouseButtons[0] = false; Handler<IPointerUpHandler>(target)?.OnPointerUp(Data(target)); }
+        /// <summary>A whole click: down, up, then click.</summary>
+        public static void Click(GameObject target) { Down(target); Up(target); Handler<IPointerClickHandler>(target)?.OnPointerClick(Data(target)); }
+        public static void Scroll(GameObject target, Vector2 delta) { var d = Data(target); d.scrollDelta = delta; Handler<IScrollHandler>(target)?.OnScroll(d); }
+        /// <summary>The mouse messages that Unity sends to an object with a collider.</summary>
+        public static void Mouse(GameObject target, string message)
+        {
+            foreach (var mb in target.GetComponents<MonoBehaviour>()) if (mb.enabled) Engine.Send(mb, message);
+        }
+    }
+}

@@ -1,0 +1,158 @@
+// Stand-in for the Unity engine's assets and media (UnityEngine: AudioClip, AudioSource, Texture, Texture2D, RenderTexture, Sprite, TextAsset, Resources, AnimationCurve).
+// Audio plays in simulated time: a playing source's time advances with each frame and the source stops at the clip's end.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public sealed class AudioClip : Object
+    {
+        public int samples { get; private set; }
+        public int frequency { get; private set; }
+        public int channels { get; private set; }
+        public float length => frequency == 0 ? 0 : (float)samples / frequency;
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
+            new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1, pitch = 1;
+        public bool loop, playOnAwake, mute;
+        [NonSerialized] bool playing, paused;
+        [NonSerialized] float timeValue;
+        [NonSerialized] readonly List<float> oneShotsLeft = new List<float>();
+
+        public bool isPlaying => playing || oneShotsLeft.Count > 0;
+        public float time { get => timeValue; set => timeValue = clip == null ? 0 : Mathf.Clamp(value, 0, clip.length); }
+        public void Play() { if (clip == null) return; if (playing) timeValue = 0; playing = true; paused = false; }
+        public void Pause() { if (playing) { playing = false; paused = true; } }
+        public void UnPause() { if (paused) { playing = true; paused = false; } }
+        public void Stop() { playing = false; paused = false; timeValue = 0; oneShotsLeft.Clear(); }
+        public void PlayOneShot(AudioClip shot) { if (shot != null) oneShotsLeft.Add(shot.length); }
+        public void PlayOneShot(AudioClip shot, float volumeScale) => PlayOneShot(shot);
+
+        internal void Advance(float dt)
+        {
+            for (int i = oneShotsLeft.Count - 1; i >= 0; i--) if ((oneShotsLeft[i] -= dt * pitch) <= 0) oneShotsLeft.RemoveAt(i);
+            if (!playing || clip == null) return;
+            timeValue += dt * pitch;
+            if (timeValue < clip.length) return;
+            if (loop) timeValue %= Math.Max(clip.length, 1e-5f);
+            else { playing = false; timeValue = 0; }
+        }
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; protected set; }
+        public virtual int height { get; protected set; }
+    }
+
+    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+
+    /// <summary>A texture that holds its pixels, row 0 at the bottom as in Unity; PNG through the served StbImage packages.</summary>
+    public class Texture2D : Texture
+    {
+        Color32[] pixels;
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; pixels = new Color32[width * height]; }
+        public Color32[] GetPixels32() => (Color32[])pixels.Clone();
+        public void SetPixels32(Color32[] colors)
+        {
+            if (colors.Length != pixels.Length) throw new ArgumentException("Array size must be at least width*height");
+            Array.Copy(colors, pixels, pixels.Length);
+        }
+        public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
+        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
+        public void Apply() { }
+
+        public byte[] EncodeToPNG()
+        {
+            var rgba = new byte[width * height * 4];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    Color32 c = pixels[(height - 1 - y) * width + x]; int o = (y * width + x) * 4;
+                    rgba[o] = c.r; rgba[o + 1] = c.g; rgba[o + 2] = c.b; rgba[o + 3] = c.a;
+                }
+            using var ms = new MemoryStream();
+            new StbImageWriteSharp.ImageWriter().WritePng(rgba, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms);
+            return ms.ToArray();
+        }
+
+        /// <summary>Replaces the size and content with the decoded PNG or JPEG data.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            StbImageSharp.ImageResult img;
+            try { img = StbImageSharp.ImageResult.FromMemory(data, StbImageSharp.ColorComponents.RedGreenBlueAlpha); }
+            catch (Exception) { return false; }
+            width = img.Width; height = img.Height; pixels = new Color32[width * height];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    int o = (y * width + x) * 4;
+                    pixels[(height - 1 - y) * width + x] = new Color32(img.Data[o], img.Data[o + 1], img.Data[o + 2], img.Data[o + 3]);
+                }
+            return true;
+        }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+        public bool IsCreated() => !destroyed;
+        public void Release() { }
+    }
+
+    public sealed class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, name = texture?.name };
+    }
+
+    public class TextAsset : Object
+    {
+        public TextAsset(string text) { this.text = text; }
+        public string text { get; }
+    }
+
+    /// <summary>Assets by path; the host registers what the project's Resources folders hold.</summary>
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+        public static void Register(string path, Object asset) => assets[path] = asset;
+        public static T Load<T>(string path) where T : Object => assets.TryGetValue(path, out var a) ? a as T : null;
+        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); GC.Collect(); return op; }
+    }
+
+    public struct Keyframe
+    {
+        public float time, value;
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
+    }
+
+    /// <summary>A curve through its keys, straight between neighbours.</summary>
+    public class AnimationCurve
+    {
+        public Keyframe[] keys;
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys.OrderBy(k => k.time).ToArray(); }
+        public static AnimationCurve Linear(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
+        public float Evaluate(float t)
+        {
+            if (keys == null || keys.Length == 0) return 0;
+            if (t <= keys[0].time) return keys[0].value;
+            for (int i = 1; i < keys.Length; i++)
+                if (t <= keys[i].time)
+                {
+                    Keyframe a = keys[i - 1], b = keys[i];
+                    return a.value + (b.value - a.value) * (t - a.time) / Math.Max(b.time - a.time, 1e-6f);
+                }
+            return keys[keys.Length - 1].value;
+        }
+    }
+}

@@ -1,0 +1,89 @@
+// Stand-in for the Unity UI package (UnityEngine.UI: Graphic, MaskableGraphic, Image, RawImage, Slider, Scrollbar, ScrollRect, VertexHelper).
+// Nothing is drawn; the components hold what the scripts set and read.
+using System;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(RectTransform)), RequireComponent(typeof(CanvasRenderer))]
+    public abstract class Graphic : UIBehaviour
+    {
+        [SerializeField] Color m_Color = Color.white;
+        public virtual Color color { get => m_Color; set => m_Color = value; }
+        public bool raycastTarget = true;
+        public RectTransform rectTransform => (RectTransform)transform;
+        public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>();
+        /// <summary>Fades the rendered alpha (not the colour) to the given value over the duration.</summary>
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+        {
+            var renderer = canvasRenderer;
+            if (duration <= 0) { renderer.SetAlpha(alpha); return; }
+            LeanTween.value(gameObject, renderer.SetAlpha, renderer.GetAlpha(), alpha, duration);
+        }
+        public virtual void SetMaterialDirty() { }
+        public virtual void SetVerticesDirty() { }
+        protected virtual void OnPopulateMesh(VertexHelper vh) => vh.Clear();
+    }
+
+    public abstract class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1;
+        public bool preserveAspect;
+        public float alphaHitTestMinimumThreshold;
+        public void SetNativeSize() { if (sprite != null) rectTransform.sizeDelta = sprite.rect.size; }
+    }
+
+    public class RawImage : MaskableGraphic
+    {
+        public Texture texture;
+    }
+
+    public class VertexHelper
+    {
+        public int currentVertCount { get; private set; }
+        public void Clear() => currentVertCount = 0;
+    }
+
+    public class Selectable : UIBehaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Slider : Selectable
+    {
+        public float minValue = 0, maxValue = 1;
+        public bool wholeNumbers;
+        [SerializeField] float m_Value;
+        public float value
+        {
+            get => m_Value;
+            set { float v = Mathf.Clamp(value, minValue, maxValue); m_Value = wholeNumbers ? MathF.Round(v) : v; }
+        }
+        public float normalizedValue { get => maxValue == minValue ? 0 : (value - minValue) / (maxValue - minValue); set => this.value = minValue + value * (maxValue - minValue); }
+    }
+
+    public class Scrollbar : Selectable
+    {
+        [SerializeField] float m_Value;
+        public float value { get => m_Value; set => m_Value = Mathf.Clamp01(value); }
+        public float size = 0.2f;
+    }
+
+    public class ScrollRect : UIBehaviour
+    {
+        public RectTransform content, viewport;
+        public bool horizontal = true, vertical = true;
+        public float scrollSensitivity = 1;
+        public Scrollbar verticalScrollbar, horizontalScrollbar;
+        /// <summary>0 at the bottom, 1 at the top, read from where the content stands in the viewport.</summary>
+        public float verticalNormalizedPosition
+        {
+            get { float range = Range(); return range <= 0 ? 0 : 1 - Mathf.Clamp01(content.anchoredPosition.y / range); }
+            set { float range = Range(); content.anchoredPosition = new Vector2(content.anchoredPosition.x, (1 - Mathf.Clamp01(value)) * range); if (verticalScrollbar) verticalScrollbar.value = value; }
+        }
+        float Range() => content == null ? 0 : content.rect.height - (viewport ? viewport : (RectTransform)transform).rect.height;
+    }
+}
