@@ -190,6 +190,8 @@ namespace UnityEngine
             LeanTween.Clear();
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
             SceneManagement.SceneManager.Clear();
+            EventSystems.EventSystem.Forget();
+            Debug.exceptions.Clear();
         }
     }
 
