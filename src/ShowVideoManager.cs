@@ -82,7 +82,7 @@ public class ShowVideoManager : MonoBehaviour
         while (!videoPlayer.isPrepared)
             yield return null;
 
-        if (gameMaster.VisibleWindow == VisibleWindow.Stories)
+        if (gameMaster.VisibleWindow == VisibleWindows.Stories)
         {
             StopVideo();
         }

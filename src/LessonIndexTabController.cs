@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The logic of a lesson index page and its tab strip: the page opens the tab that
+/// BookNavigation.lessonIndexOfLastTask names, so a reader coming back from a task finds its lesson.
+/// </summary>
+public class LessonIndexTabController : MonoBehaviour, IInteractiveModuleLogic
+{
+    public enum Module { Stars, Birthday, Christmas, Easter, WhatsNext }
+
+    public MyTabButton[] tabs;
+    /// <summary>The open tab; 0 when the reader came from elsewhere.</summary>
+    public int newSelectedTab;
+
+    public void Start()
+    {
+        int tab = BookNavigation.lessonIndexOfLastTask;
+        if (tab >= 0 && tab < tabs.Length)
+        {
+            tabs[tab].TabPressed();
+            newSelectedTab = tab;
+        }
+    }
+
+    public Modules ReturnModuleType()
+    {
+        return Modules.LessonIndex;
+    }
+
+    public void PassGameMaster(GameMaster theGameMaster) { }
+    public bool Check(bool isCheckPressed, bool playSound) { return false; }
+    public bool hasShowAll() { return false; }
+    public void ShowAll(bool isShowAllPressed) { }
+    public void ReInstatePlayerSelections() { }
+    public bool ShouldCheckReActivate() { return false; }
+    public void TasksToStopWhenSceneUnloads() { }
+    public void StartCelebration() { }
+    public void SecondarySoundWantsMainTrackToPause() { }
+    public void RegisterAnAction(int index, Action fff) { }
+}

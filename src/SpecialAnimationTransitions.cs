@@ -1,0 +1,8 @@
+/// <summary>
+/// A page-change animation other than the usual one.
+/// </summary>
+public enum SpecialAnimationTransitions
+{
+    None,
+    BookTypeSwitch
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The toolbar buttons that GameMaster.SwitchButtonState can switch.
+/// </summary>
+public enum UIButton
+{
+    Check
+}
