@@ -1,30 +1,35 @@
-// Starts the program as Unity would, delivers a few presses and prints what the scripts did.
+// Starts the program as Unity would, then opens a lesson page, goes on to the next page and back home, printing each page it loaded.
 using System;
 using UnityEngine;
-using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
 
-Debug.logger = line => Console.WriteLine("  log: " + line);
-Host.Start();
-Console.WriteLine("Started: build index 0 loaded (" + UnityEngine.SceneManagement.SceneManager.GetSceneByBuildIndex(0).path + ")");
-var controller = UnityEngine.Object.FindObjectOfType<StarterAudioController>();
-
-void Report(string what)
+Debug.logger = line => { if (line.StartsWith("Exception") || line.StartsWith("Error")) Console.WriteLine("  " + line); };
+var gameMaster = Host.Start();
+void Loaded(string what)
 {
-    var source = controller.audioSource;
-    string playing = source.isPlaying ? $"'{source.clip.name}' playing at {source.time:F1}s" : "nothing playing";
-    string glows = "";
-    foreach (var letter in controller.starterScripts) if (letter.glow.activeSelf) glows += " " + letter.name;
-    if (controller.prologueScript.glow.activeSelf) glows += " Prologue";
-    Console.WriteLine($"{what}: {playing}; glowing:{(glows == "" ? " none" : glows)}");
+    Host.WaitForPage(gameMaster);
+    var page = gameMaster.pageManager;
+    string kind = page == null ? "no page manager" : (page.IsTask ? "task page" : "index page") + ", module " + gameMaster.moduleLogic.ReturnModuleType();
+    Console.WriteLine($"{what}: loaded '{BookNavigation.LoadedModulePath}' ({kind}); toolbar {(gameMaster.isUIVisible ? "shown" : "hidden")}");
 }
-
-var a = controller.starterScripts[0].gameObject; var b = controller.starterScripts[1].gameObject;
-Host.Press(a); Host.Run(0.5f); Report("Pressed Letter Aa");
-Host.Run(3); Report("Waited 3 s");
-Host.Press(a); Host.Run(0.5f); Report("Pressed Letter Aa");
-Host.Press(b); Host.Run(0.5f); Report("Pressed Letter Bb");
-Host.Press(b); Host.Run(0.2f); Report("Pressed Letter Bb again");
-Host.Press(controller.prologueScript.gameObject); Host.Run(1); Report("Pressed Prologue");
-Host.Press(a); Host.Run(0.5f); Report("Pressed Letter Aa");
-Host.Run(3); Report("Waited 3 s");
-return 0;
+Loaded("Start");
+Host.Press(GameObject.Find("Lesson 1 sign"));
+Loaded("Lesson 1 sign pressed");
+Host.Press(GameObject.Find("Page 4 link"));
+Loaded("Page 4 link pressed");
+Host.Click(gameMaster.playButton, gameMaster.PlayButtonPressed);
+Host.Run(2);
+Console.WriteLine($"Play pressed: main track at {gameMaster.soundManager.audioSource.time:F1}s, progress bar at {gameMaster.audioProgressBar.GetComponent<AudioProgressBar>().slider.value:P0}");
+Host.Click(gameMaster.nextButton, gameMaster.LoadNextScene);
+Loaded("Next pressed");
+Host.Click(gameMaster.homeButton, gameMaster.NavigateHome);
+Loaded("Home pressed");
+Host.Press(GameObject.Find("Starter sign"));
+Loaded("Starter sign pressed");
+var controller = Object.FindObjectOfType<StarterAudioController>();
+Host.Press(controller.starterScripts[0].gameObject);
+Host.Run(0.5f);
+Console.WriteLine($"Letter Aa pressed: '{controller.audioSource.clip.name}' playing: {controller.audioSource.isPlaying}, glow on: {controller.starterScripts[0].glow.activeSelf}");
+return Debug.exceptions.Count == 0 ? 0 : 1;

@@ -379,6 +379,15 @@ public class GameMaster : MonoBehaviour {
         whiteboardInteraction = GetComponent<WhiteboardInteraction>();
     }
 
+    /// <summary>
+    /// The program opens on the main menu (build index 2), beside this base scene. Its path is
+    /// recorded so that the first page load unloads it.
+    /// </summary>
+    public void Start() {
+        BookNavigation.LoadedModulePath = SceneUtility.GetScenePathByBuildIndex(2);
+        SceneManager.LoadSceneAsync(BookNavigation.LoadedModulePath, LoadSceneMode.Additive);
+    }
+
 
 
     public void LoadSceneByPath(string scenePath) {
@@ -680,6 +689,7 @@ public class GameMaster : MonoBehaviour {
         EnableBookTypeButtons();
         DissableOrEnableExcerciseControls();
         RenameUpwardsInfo();
+        DissableOrEnable_AVControls();
     }
 
 

@@ -53,7 +53,8 @@ namespace UnityEngine.SceneManagement
         /// <summary>Loads over the next frames. With activation held the progress stops at 0.9 and the load is not done until activation is allowed.</summary>
         public static AsyncOperation LoadSceneAsync(string path, LoadSceneMode mode = LoadSceneMode.Single)
         {
-            int index = Index(path);
+            int index = IndexOf(path);
+            if (index < 0) { Debug.LogError($"Scene '{path}' couldn't be loaded because it has not been added to the build settings"); return null; }
             var op = new AsyncOperation();
             Action<float> hook = null;
             hook = dt =>
