@@ -32,6 +32,8 @@ namespace UnityEngine.SceneManagement
         static int nextHandle = 1;
         /// <summary>The scene that objects created now belong to.</summary>
         internal static int creatingScene;
+        /// <summary>Host side: the seconds an async load takes to reach 0.9.</summary>
+        public static float loadSeconds = 0.5f;
         internal static int CurrentHandle => creatingScene != 0 ? creatingScene : GetActiveScene().handle;
 
         /// <summary>Host side: adds a scene to the build list with the builder that creates its objects, as its scene file would.</summary>
@@ -59,7 +61,7 @@ namespace UnityEngine.SceneManagement
             Action<float> hook = null;
             hook = dt =>
             {
-                if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.3f); return; }
+                if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.9f * dt / Math.Max(loadSeconds, 1e-3f)); return; }
                 if (!op.allowSceneActivation) return;
                 Engine.frameHooks.Remove(hook);
                 Build(index, mode);
@@ -105,7 +107,7 @@ namespace UnityEngine.SceneManagement
             finally { creatingScene = before; }
         }
 
-        internal static void Clear() { buildList.Clear(); loaded.Clear(); creatingScene = 0; }
+        internal static void Clear() { buildList.Clear(); loaded.Clear(); creatingScene = 0; loadSeconds = 0.5f; }
     }
 
     public static class SceneUtility

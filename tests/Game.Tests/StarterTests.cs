@@ -9,7 +9,10 @@ public class StarterTests
     [Fact]
     public void LetterPressesPlayStopAndSwitchClipsAndThePrologueGivesWayToALetter()
     {
-        Host.Start();
+        var gameMaster = Host.Start();
+        Host.WaitForPage(gameMaster);
+        Host.Press(GameObject.Find("Starter sign")); // BackToStarterButton on the main menu
+        Host.WaitForPage(gameMaster);
         var controller = Object.FindObjectOfType<StarterAudioController>();
         var source = controller.audioSource;
         var a = controller.starterScripts[0];

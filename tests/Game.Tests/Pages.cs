@@ -1,0 +1,29 @@
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+/// <summary>Pages only the tests visit, appended to the example's build list.</summary>
+public static class Pages
+{
+    public const string WorkbookPage4 = "Assets/Scenes/JA/Workbook/Lesson 1 - Hello/Page 4.unity";
+    public const string WGPage4 = "Assets/Scenes/JA/W&G/Lesson 1 - Hello/Page 4.unity";
+    public const string StarterPage = "Assets/Scenes/JA/Starter/Lesson 1 - Hello/Page 4.unity";
+    public const string Review1 = "Assets/Scenes/Prejunior/Reviews/Coursebook/Review 1/Review 1.unity";
+
+    public static GameMaster Start() => Host.Start(
+        (WorkbookPage4, () => Host.Page(WorkbookPage4, Modules.NoneSelected, true)),
+        (WGPage4, () => Host.Page(WGPage4, Modules.NoneSelected, true)),
+        (StarterPage, () => Host.Page(StarterPage, Modules.NoneSelected, true)),
+        (Review1, () => Host.Page(Review1, Modules.NoneSelected, true)));
+
+    /// <summary>From the start, the page at that path, loaded as a page link does it.</summary>
+    public static GameMaster StartOn(string path)
+    {
+        var gameMaster = Start();
+        Host.WaitForPage(gameMaster);
+        gameMaster.LoadSceneByPath(path);
+        Host.WaitForPage(gameMaster);
+        return gameMaster;
+    }
+
+    public static T Find<T>() where T : class => Object.FindObjectOfType<T>();
+}
