@@ -28,7 +28,8 @@ namespace UnityEngine
 
         public bool isPlaying => playing || oneShotsLeft.Count > 0;
         public float time { get => timeValue; set => timeValue = clip == null ? 0 : Mathf.Clamp(value, 0, clip.length); }
-        public void Play() { if (clip == null) return; if (playing) timeValue = 0; playing = true; paused = false; }
+        /// <summary>Plays from the current time: 0 after Stop or the clip's end, or where time was set.</summary>
+        public void Play() { if (clip == null) return; playing = true; paused = false; }
         public void Pause() { if (playing) { playing = false; paused = true; } }
         public void UnPause() { if (paused) { playing = true; paused = false; } }
         public void Stop() { playing = false; paused = false; timeValue = 0; oneShotsLeft.Clear(); }
