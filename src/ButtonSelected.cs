@@ -1,10 +1,25 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 /// <summary>
-/// The notepad button of the whiteboard. Its behaviour comes with the whiteboard work.
+/// The notepad button of the whiteboard: a press switches it between selected and not, and its
+/// image shows which.
 /// </summary>
-public class ButtonSelected : MonoBehaviour
+public class ButtonSelected : MonoBehaviour, IPointerDownHandler
 {
     public bool isSelected;
-    public void SwitchImage() { }
+    public Sprite selectedSprite;
+    public Sprite normalSprite;
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        isSelected = !isSelected;
+        SwitchImage();
+    }
+
+    public void SwitchImage()
+    {
+        GetComponent<Image>().sprite = isSelected ? selectedSprite : normalSprite;
+    }
 }

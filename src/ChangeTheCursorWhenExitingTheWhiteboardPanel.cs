@@ -1,9 +1,20 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 /// <summary>
-/// Gives back the tool cursor when the pointer leaves the whiteboard panel. Its behaviour comes with the whiteboard work.
+/// Over the whiteboard panel the cursor is the arrow; leaving it gives back the chosen tool's cursor.
 /// </summary>
-public class ChangeTheCursorWhenExitingTheWhiteboardPanel : MonoBehaviour
+public class ChangeTheCursorWhenExitingTheWhiteboardPanel : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 {
+    public WhiteboardInteraction whiteboardInteraction;
 
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        CursorControllerStatic.CursorToDefault();
+    }
+
+    public void OnPointerExit(PointerEventData eventData)
+    {
+        whiteboardInteraction.ChangeTheCursor();
+    }
 }

@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A highlight square of the whiteboard. Its behaviour comes with the whiteboard work.
+/// A highlight square that the whiteboard lists; nothing in the scripts acts on it.
 /// </summary>
 public class HighlightSquare : MonoBehaviour
 {
-
 }

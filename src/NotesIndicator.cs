@@ -1,10 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// The light that shows a page has saved notes. Its behaviour comes with the whiteboard work.
+/// The light that shows the page has stored notes.
 /// </summary>
 public class NotesIndicator : MonoBehaviour
 {
-    public void NotesAvailable() { }
-    public void NoNotes() { }
+    public GameObject notesLight;
+
+    public void NotesAvailable()
+    {
+        notesLight.SetActive(true);
+    }
+
+    public void NoNotes()
+    {
+        notesLight.SetActive(false);
+    }
 }

@@ -1,9 +1,25 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 /// <summary>
-/// A whiteboard tool button. Its behaviour comes with the whiteboard work.
+/// A whiteboard tool button: pressed, it shows as selected and the button of the previous tool as
+/// not.
 /// </summary>
-public class WhiteBoardButton : MonoBehaviour
+public class WhiteBoardButton : MonoBehaviour, IPointerDownHandler
 {
-    public void ButtonDeselected() { }
+    public WhiteboardInteraction whiteboardInteraction;
+    public Sprite selectedSprite;
+    public Sprite normalSprite;
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        whiteboardInteraction.DeselectTheLastButtonSelection();
+        GetComponent<Image>().sprite = selectedSprite;
+    }
+
+    public void ButtonDeselected()
+    {
+        GetComponent<Image>().sprite = normalSprite;
+    }
 }

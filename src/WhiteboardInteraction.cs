@@ -51,7 +51,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     IEnumerator ResizeZoomAreaCoroutine;
     IEnumerator ScaleImage_Coroutine;
 
-    private Vector3 oldInput = Vector3.zero, newInput = Vector3.zero;
+    public Vector3 oldInput = Vector3.zero, newInput = Vector3.zero;
     private Vector3 lastImagePanelPosition = Vector3.zero;
 
     public Texture2D cursorZoomIn;
@@ -125,6 +125,16 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         // the flag to wait for the store to finish.
         gameMaster.LoadingPageComplete = false;
 
+        // While the notepad is shown, its current page and on-screen items have to be moved into
+        // their containers before it closes. Otherwise that page's edits would be missing from the
+        // store that follows. It closes before the window goes back to Module, since closing it
+        // sets Painting.
+        if (NotePadCanvas.enabled)
+        {
+            notePadManager.StoreExistingPage();
+            notePadManager.MoveAllChildrenToContainer(notePadManager.pageIndex);
+            NotepadExitButtonSelected();
+        }
         gameMaster.VisibleWindow = VisibleWindows.Module;
         MagnifierImage.raycastTarget = true;
         myDrawable.scrollableRawImage.raycastTarget = false;
@@ -135,15 +145,6 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         myDrawable.SelectedDrawTool = DrawTools.None;
         myDrawable.current_brush = null;
         whiteboardCursor = WhiteboardCursors.mouse;
-        // While the notepad is shown, its current page and on-screen items have to be moved into
-        // their containers before it closes. Otherwise that page's edits would be missing from the
-        // store that follows.
-        if (NotePadCanvas.enabled)
-        {
-            notePadManager.StoreExistingPage();
-            notePadManager.MoveAllChildrenToContainer(notePadManager.pageIndex);
-            NotepadExitButtonSelected();
-        }
 
         // Runs as a coroutine because the store spreads its work across several frames.
         StartCoroutine(StorePageToXML());
@@ -356,6 +357,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         gameMaster.PaintingPanelBlockerPartB.SetActive(true);
         DeactivateTheDrawingAreas();
         OpenPanel(4, true);
+        isZoomMode = true;
         whiteboardCursor = WhiteboardCursors.magnifier;
         // The first grandchild of GameCanvas is both the raycast catcher and the object scaled as
         // ZoomBox below. The hierarchy order is part of the contract.
@@ -928,7 +930,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
         // Moves the box so the point under the cursor stays roughly in place as it grows. For
         // example, a cursor at local (100, 50) with target scale 2 tweens the box to (-200, -100).
-        LeanTween.moveLocal(ZoomBox, -localPoint * targetValue, duration);
+        // Back at scale 1 it returns to the origin.
+        LeanTween.moveLocal(ZoomBox, targetValue == zoomSteps[0] ? Vector2.zero : -localPoint * targetValue, duration);
 
         isZoomCoroutineRunning = true;
         float startTime = Time.time;
@@ -964,11 +967,13 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     IEnumerator MoveImageBackToZero()
     {
         float startTime = Time.time;
+        // The time base grows with the step counter. For example, duration 0.2 at step 3 gives
+        // 0.6 s. The caller sets zoomStepCounter to 0 right after starting this, so the count is
+        // read before the first yield.
+        float moveTime = duration * zoomStepCounter;
         while (ZoomBox.transform.localPosition != Vector3.zero)
         {
-            // The time base grows with the step counter. For example, duration 0.2 at step 3 gives
-            // 0.6 s.
-            float t = (Time.time - startTime) / (duration * zoomStepCounter);
+            float t = (Time.time - startTime) / moveTime;
             Vector3 newPosition = Vector3.Slerp(ZoomBox.transform.localPosition, Vector3.zero, t);
             ZoomBox.transform.localPosition = newPosition;
             yield return null;
@@ -1391,12 +1396,12 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     }
 
     /// <summary>
-    /// Lights the notes indicator when the current build index has no entry in the book data.
+    /// Lights the notes indicator when the current build index has an entry in the book data.
     /// </summary>
     public void LightUpIndicatorIfTheCurrentPageIsSaved()
     {
         int buildindex = gameMaster.pageManager.gameObject.scene.buildIndex;
-        if (myXMLManager.bookData.listOfPageBuildID.IndexOf(buildindex) == -1)
+        if (myXMLManager.bookData.listOfPageBuildID.IndexOf(buildindex) != -1)
         {
             notesIndicator.NotesAvailable();
         }

@@ -174,7 +174,10 @@ namespace UnityEngine
         internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (owner != null && !owner.gameObject.activeInHierarchy)
-                throw new InvalidOperationException($"Coroutine couldn't be started because the game object '{owner.name}' is inactive!");
+            {
+                Debug.LogError($"Coroutine couldn't be started because the game object '{owner.name}' is inactive!");
+                return null;
+            }
             var co = new Coroutine { owner = owner, root = routine };
             co.stack.Push(routine);
             coroutines.Add(co);

@@ -36,24 +36,27 @@ namespace UnityEngine.EventSystems
     /// <summary>Host side: delivers pointer events to the first object, from the target up its parents, that handles them, as the event system would.</summary>
     public static class Pointer
     {
-        static T Handler<T>(GameObject target) where T : class
+        /// <summary>The handlers on the first object, from the target up its parents, that has any; none when the target's graphic takes no raycasts.</summary>
+        static T[] Handlers<T>(GameObject target) where T : class
         {
+            var graphic = target.GetComponent<UI.Graphic>();
+            if (graphic != null && !graphic.raycastTarget) return new T[0];
             for (var t = target.transform; t != null; t = t.parent)
             {
-                var h = t.gameObject.GetComponents<T>().FirstOrDefault(c => !(c is Behaviour b) || b.enabled);
-                if (h != null) return h;
+                var found = t.gameObject.GetComponents<T>().Where(c => !(c is Behaviour b) || b.enabled).ToArray();
+                if (found.Length > 0) return found;
             }
-            return null;
+            return new T[0];
         }
         static PointerEventData Data(GameObject target) => new PointerEventData { position = Input.mousePosition, pointerEnter = target, pointerPress = target };
 
-        public static void Enter(GameObject target) { EventSystem.current.hovered = target; Handler<IPointerEnterHandler>(target)?.OnPointerEnter(Data(target)); }
-        public static void Exit(GameObject target) { if (EventSystem.current.hovered == target) EventSystem.current.hovered = null; Handler<IPointerExitHandler>(target)?.OnPointerExit(Data(target)); }
-        public static void Down(GameObject target) { Input.mouseButtons[0] = true; Handler<IPointerDownHandler>(target)?.OnPointerDown(Data(target)); }
-        public static void Up(GameObject target) { Input.mouseButtons[0] = false; Handler<IPointerUpHandler>(target)?.OnPointerUp(Data(target)); }
+        public static void Enter(GameObject target) { EventSystem.current.hovered = target; foreach (var h in Handlers<IPointerEnterHandler>(target)) h.OnPointerEnter(Data(target)); }
+        public static void Exit(GameObject target) { if (EventSystem.current.hovered == target) EventSystem.current.hovered = null; foreach (var h in Handlers<IPointerExitHandler>(target)) h.OnPointerExit(Data(target)); }
+        public static void Down(GameObject target) { Input.mouseButtons[0] = true; foreach (var h in Handlers<IPointerDownHandler>(target)) h.OnPointerDown(Data(target)); }
+        public static void Up(GameObject target) { Input.mouseButtons[0] = false; foreach (var h in Handlers<IPointerUpHandler>(target)) h.OnPointerUp(Data(target)); }
         /// <summary>A whole click: down, up, then click.</summary>
-        public static void Click(GameObject target) { Down(target); Up(target); Handler<IPointerClickHandler>(target)?.OnPointerClick(Data(target)); }
-        public static void Scroll(GameObject target, Vector2 delta) { var d = Data(target); d.scrollDelta = delta; Handler<IScrollHandler>(target)?.OnScroll(d); }
+        public static void Click(GameObject target) { Down(target); Up(target); foreach (var h in Handlers<IPointerClickHandler>(target)) h.OnPointerClick(Data(target)); }
+        public static void Scroll(GameObject target, Vector2 delta) { var d = Data(target); d.scrollDelta = delta; foreach (var h in Handlers<IScrollHandler>(target)) h.OnScroll(d); }
         /// <summary>The mouse messages that Unity sends to an object with a collider.</summary>
         public static void Mouse(GameObject target, string message)
         {

@@ -33,10 +33,12 @@ namespace TMPro
 
     public class TextMeshProUGUI : TMP_Text { }
 
+    /// <summary>A typed text: what is typed shows in its text component.</summary>
     public class TMP_InputField : Selectable
     {
-        public string text = "";
+        [SerializeField] string m_Text = "";
         public TMP_Text textComponent;
+        public string text { get => m_Text; set { m_Text = value ?? ""; if (textComponent != null) textComponent.text = m_Text; } }
     }
 
     public struct TMP_LinkInfo

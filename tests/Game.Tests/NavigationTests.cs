@@ -29,7 +29,7 @@ public class NavigationTests
         var transitions = gm.sceneTransition.transform.Cast<Transform>().Select(t => t.gameObject).ToList();
         var seen = new List<string>();
         bool transitionShown = false, spinnerShown = false;
-        while (!gm.LoadingPageComplete)
+        for (int frame = 0; frame < 600 && !gm.LoadingPageComplete; frame++)
         {
             Engine.Step(Host.Frame);
             transitionShown |= transitions.Any(t => t.activeSelf);
