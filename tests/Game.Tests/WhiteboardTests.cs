@@ -37,6 +37,8 @@ public class WhiteboardTests
         Pointer.Up(area);
     }
 
+    static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.01f, $"expected {expected}, got {actual}");
+
     /// <summary>The pixel under a point of a 1600 by 1200 drawing area.</summary>
     static Color32 Pixel(Texture2D texture, float x, float y) => texture.GetPixel((int)x + texture.width / 2, (int)y + texture.height / 2);
 
@@ -202,5 +204,142 @@ public class WhiteboardTests
         Assert.False(wi.NotePadCanvas.enabled);
         Assert.True(gm.pageManager.GameCanvasScrollBar.activeSelf);
         Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void TheMagnifierZoomsByStepsAndWheelPansZoomsToAnAreaAndResets()
+    {
+        NewDataFolder();
+        var (gm, wi, drawable) = OnPage4();
+        var box = gm.GameCanvas.transform.GetChild(0).GetChild(0).gameObject;
+        wi.MagnifierIconPressed();
+        Assert.Same(box, wi.ZoomBox);
+        Assert.True(wi.SecondaryPanels[4].gameObject.activeSelf);
+        Assert.False(gm.pageManager.GameCanvasScrollBar.activeSelf);
+        Input.mousePosition = wi.zoomPanel.TransformPoint(new Vector3(100, 50));
+
+        wi.ZoomINButtonPressed();
+        wi.ZoomINButtonPressed(); // refused while the first step runs
+        Host.Run(0.5f);
+        Assert.Equal(1.2f, box.transform.localScale.x, 3);
+        Near(new Vector3(-120, -60, 0), box.transform.localPosition); // the point under the cursor stays in view
+        Assert.True(wi.zoomOutButton.raycastTarget);
+        Input.axes["Mouse ScrollWheel"] = 0.1f;
+        Pointer.Scroll(box, Vector2.up);
+        Host.Run(0.5f);
+        Assert.Equal(1.5f, box.transform.localScale.x, 3);
+        Input.axes["Mouse ScrollWheel"] = -0.1f;
+        Pointer.Scroll(box, Vector2.down);
+        Host.Run(0.5f);
+        Assert.Equal(1.2f, box.transform.localScale.x, 3);
+
+        Vector3 before = box.transform.position;
+        Input.mousePosition = new Vector3(500, 500);
+        Pointer.Down(box);
+        Input.mousePosition = new Vector3(560, 470);
+        Host.Run(0.2f);
+        Pointer.Up(box);
+        Near(before + new Vector3(60, -30, 0), box.transform.position);
+
+        wi.ZoomPanelAction(); // back to level 0 at the origin
+        Host.Run(1);
+        Assert.Equal(1, box.transform.localScale.x, 3);
+        Near(Vector3.zero, box.transform.localPosition);
+        Assert.Equal(0, wi.zoomStepCounter);
+
+        var view = ((RectTransform)box.transform).rect;
+        Input.mousePosition = box.transform.TransformPoint(new Vector3(100, 100));
+        Pointer.Down(box); // a dragged area at level 0
+        Input.mousePosition = box.transform.TransformPoint(new Vector3(300, 200));
+        Host.Run(0.2f);
+        Pointer.Up(box);
+        Engine.Step(Host.Frame);
+        float scale = Mathf.Min(view.width / 200, view.height / 100);
+        Assert.Equal(scale, box.transform.localScale.x, 3);
+        Near(new Vector3(-200 * scale, -150 * scale, 0), box.transform.localPosition);
+        Assert.DoesNotContain(box.transform.Cast<Transform>(), t => t.name.StartsWith("Zoom area")); // the marked area is gone
+
+        wi.ResetZoomBoxButtonPressed();
+        Assert.Equal(1, box.transform.localScale.x, 3);
+        Assert.False(wi.isZoomMode);
+        Assert.True(gm.pageManager.GameCanvasScrollBar.activeSelf);
+        Assert.False(wi.SecondaryPanels[4].gameObject.activeSelf);
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void DrawingsAreKeptAcrossPagesSavedUnderANameAndLoadedInANewRun()
+    {
+        string folder = NewDataFolder();
+        var (gm, wi, drawable) = OnPage4();
+        int page4 = gm.pageManager.gameObject.scene.buildIndex;
+        var area = gm.pageManager.DrawAreaScrolable;
+        wi.DrawButtonPressed(1);
+        Drag(area, new Vector2(-100, 0), new Vector2(100, 0));
+        wi.DrawButtonPressed(3);
+        Input.mousePosition = area.transform.TransformPoint(new Vector2(-300, 200));
+        Pointer.Down(area);
+        wi.SelectedTextPanel.transform.GetChild(1).GetComponent<TMP_InputField>().text = "Homework";
+        Host.Click(wi.NotePadButton.gameObject, wi.NotePadButtonPressed);
+        wi.DrawButtonPressed(1);
+        Drag(wi.notePadManager.notePadRawImage.gameObject, new Vector2(0, -100), new Vector2(0, 100));
+
+        wi.MouseIconPressed(); // the page is stored
+        Host.WaitForPage(gm);
+        Assert.False(wi.NotePadCanvas.enabled);
+        Assert.Equal(VisibleWindows.Module, gm.VisibleWindow);
+        Assert.True(File.Exists(Path.Combine(folder, "TempSave", page4 + "-Scrollable.png")));
+        Assert.True(File.Exists(Path.Combine(folder, "TempSave", page4 + "-np-0.png")));
+        Assert.Contains(page4, wi.myXMLManager.bookData.listOfPageBuildID);
+
+        gm.LoadNextScene();
+        Host.WaitForPage(gm);
+        Assert.False(drawable.DoesImageHaveTexture(drawable.scrollableTexture));
+        Assert.False(wi.notesIndicator.notesLight.activeSelf);
+        gm.LoadPreviousScene(); // back on page 4, its drawing and text come back
+        Host.WaitForPage(gm);
+        Assert.Equal(255, Pixel(drawable.scrollableTexture, 0, 0).a);
+        Assert.Equal("Homework", gm.pageManager.DrawAreaScrolable.GetComponentInChildren<DraggableDrawingText>().transform.GetChild(0).GetComponent<TMP_Text>().text);
+        Assert.True(wi.notesIndicator.notesLight.activeSelf);
+        Assert.Equal(255, Pixel(drawable.notePadTexture, 0, 50).a);
+
+        wi.SaveButtonPressed();
+        var files = wi.saveLoadDrawingManager;
+        Assert.True(files.saveDialog.activeSelf);
+        files.fileNameInput.text = "Class A";
+        files.SaveConfirmed();
+        Host.WaitForPage(gm);
+        Assert.True(File.Exists(Path.Combine(folder, "Saved Files", "Class A", "Class A.xml")));
+        Assert.True(File.Exists(Path.Combine(folder, "Saved Files", "Class A", page4 + "-Scrollable.png")));
+        Assert.True(wi.notesIndicator.notesLight.activeSelf);
+
+        gm = Pages.StartOn(Host.Page4); // a new run of the program: the session's drawings are gone
+        wi = gm.GetComponent<WhiteboardInteraction>();
+        drawable = wi.myDrawable;
+        Assert.False(Directory.EnumerateFiles(Path.Combine(folder, "TempSave")).Any());
+        Assert.False(drawable.DoesImageHaveTexture(drawable.scrollableTexture));
+        wi.LoadButtonPressed();
+        Assert.Equal("Class A", wi.saveLoadDrawingManager.savedFilesText.text);
+        wi.saveLoadDrawingManager.LoadConfirmed(0);
+        Host.Run(1);
+        Assert.Equal(255, Pixel(drawable.scrollableTexture, 0, 0).a);
+        Assert.Single(gm.pageManager.DrawAreaScrolable.GetComponentsInChildren<DraggableDrawingText>());
+        Assert.Equal(255, Pixel(drawable.notePadTexture, 0, 50).a);
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void PrintingCapturesTheScreenAndHandsItToThePrintCommand()
+    {
+        string folder = NewDataFolder();
+        var (gm, wi, drawable) = OnPage4();
+        wi.PrinterButtonPressed();
+        Host.Run(1);
+        var capture = new Texture2D(1, 1);
+        Assert.True(capture.LoadImage(File.ReadAllBytes(Path.Combine(folder, "LastPrintScreen.png"))));
+        Assert.Equal(Screen.width, capture.width);
+        // The shell's "print" verb has no handler on Linux: .NET refuses it (no association, error 1155).
+        var refused = Assert.IsType<System.ComponentModel.Win32Exception>(Assert.Single(Debug.exceptions));
+        Assert.Equal(1155, refused.NativeErrorCode);
     }
 }
