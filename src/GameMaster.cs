@@ -690,6 +690,9 @@ public class GameMaster : MonoBehaviour {
         DissableOrEnableExcerciseControls();
         RenameUpwardsInfo();
         DissableOrEnable_AVControls();
+        SetPopUpCanvasesToUnloaded();
+        if (moduleLinks) { DissableOrEnable_ShowMore_GrammarReference_Video(); }
+        DissableOrEnableWordList();
     }
 
 

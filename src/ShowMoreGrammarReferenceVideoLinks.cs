@@ -44,8 +44,8 @@ public class ShowMoreGrammarReferenceVideoLinks : MonoBehaviour
                 GetComponent<AudioSource>().volume = sManager.volume / 100f;
             }
 
-            // Any pitch other than 10 is applied divided by 100, so 150 gives 1.5.
-            if (sManager.pitch != 10)
+            // Any pitch other than 100 is applied divided by 100, so 150 gives 1.5.
+            if (sManager.pitch != 100)
             {
                 GetComponent<AudioSource>().pitch = sManager.pitch / 100f;
             }

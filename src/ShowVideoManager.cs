@@ -156,8 +156,8 @@ public class ShowVideoManager : MonoBehaviour
         SliderActiveCoroutine = SliderActive_coroutine();
         StartCoroutine(SliderActiveCoroutine);
 
-        // This adds the handler again each time PlayVideo runs, so after several calls EndOfVideo
-        // runs several times when the clip ends.
+        // Removed first, so the handler is added once however often PlayVideo runs.
+        videoPlayer.loopPointReached -= EndOfVideo;
         videoPlayer.loopPointReached += EndOfVideo;
 
         // The null check on CaptionsCoroutine keeps a second caption loop from starting while one
@@ -286,8 +286,8 @@ public class ShowVideoManager : MonoBehaviour
                     captionTotalInSeconds = (captionMinutes * 60) + int.Parse(currentTimer[1]);
                 }
 
-                //chekc the caption that you were on before
-                if (captionIndex > 0)
+                //chekc the caption that you were on before, unless playback is past the last one
+                if (captionIndex > 0 && videoPlayer.time < captionTotalInSeconds)
                     captionIndex--;
 
                 currentSplit = AllLines[captionIndex].Split('#');

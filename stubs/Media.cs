@@ -122,12 +122,52 @@ namespace UnityEngine
         public string text { get; }
     }
 
-    /// <summary>Assets by path; the host registers what the project's Resources folders hold.</summary>
+    /// <summary>
+    /// Assets by path, as the project's Resources folders hold them: the folder "Resources" beside the program (or the one that
+    /// UNITY_RESOURCES_PATH names), where a path without its extension finds a .txt as a TextAsset, a .png as a Sprite or a
+    /// Texture2D, and a .wav as an AudioClip of the file's length.
+    /// </summary>
     public static class Resources
     {
-        static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
-        public static void Register(string path, Object asset) => assets[path] = asset;
-        public static T Load<T>(string path) where T : Object => assets.TryGetValue(path, out var a) ? a as T : null;
+        static string Folder => Environment.GetEnvironmentVariable("UNITY_RESOURCES_PATH") is string s && s != "" ? s : Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        public static T Load<T>(string path) where T : Object
+        {
+            string file = Directory.Exists(Path.GetDirectoryName(Path.Combine(Folder, path)))
+                ? Directory.GetFiles(Path.GetDirectoryName(Path.Combine(Folder, path)), Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+            return file == null ? null : Read(file, typeof(T)) as T;
+        }
+
+        public static T[] LoadAll<T>(string folder) where T : Object
+        {
+            string dir = Path.Combine(Folder, folder);
+            if (!Directory.Exists(dir)) return new T[0];
+            return Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal).Select(f => Read(f, typeof(T)) as T).Where(a => a != null).ToArray();
+        }
+
+        static Object Read(string file, Type type)
+        {
+            string name = Path.GetFileNameWithoutExtension(file);
+            switch (Path.GetExtension(file).ToLowerInvariant())
+            {
+                case ".txt": return type.IsAssignableFrom(typeof(TextAsset)) ? new TextAsset(File.ReadAllText(file)) { name = name } : null;
+                case ".png":
+                    var texture = new Texture2D(1, 1) { name = name };
+                    texture.LoadImage(File.ReadAllBytes(file));
+                    if (type.IsAssignableFrom(typeof(Texture2D))) return texture;
+                    return type.IsAssignableFrom(typeof(Sprite)) ? Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.one / 2) : null;
+                case ".wav":
+                    if (!type.IsAssignableFrom(typeof(AudioClip))) return null;
+                    byte[] wav = File.ReadAllBytes(file);
+                    int channels = BitConverter.ToInt16(wav, 22), frequency = BitConverter.ToInt32(wav, 24), bits = BitConverter.ToInt16(wav, 34);
+                    int data = 12;
+                    while (data + 8 <= wav.Length && System.Text.Encoding.ASCII.GetString(wav, data, 4) != "data") data += 8 + BitConverter.ToInt32(wav, data + 4);
+                    int bytes = data + 8 <= wav.Length ? BitConverter.ToInt32(wav, data + 4) : 0;
+                    return AudioClip.Create(name, bytes / (channels * bits / 8), channels, frequency, false);
+                default: return null;
+            }
+        }
+
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); GC.Collect(); return op; }
     }
 
