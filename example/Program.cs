@@ -15,8 +15,8 @@ void Loaded(string what)
     Console.WriteLine($"{what}: loaded '{BookNavigation.LoadedModulePath}' ({kind}); toolbar {(gameMaster.isUIVisible ? "shown" : "hidden")}");
 }
 Loaded("Start");
-Host.Press(GameObject.Find("Lesson 1 sign"));
-Loaded("Lesson 1 sign pressed");
+Host.OpenLesson1();
+Loaded("Tent entered and lesson 1 pressed");
 Host.Press(GameObject.Find("Page 4 link"));
 Loaded("Page 4 link pressed");
 Host.Click(gameMaster.playButton, gameMaster.PlayButtonPressed);
@@ -26,7 +26,7 @@ Host.Click(gameMaster.nextButton, gameMaster.LoadNextScene);
 Loaded("Next pressed");
 Host.Click(gameMaster.homeButton, gameMaster.NavigateHome);
 Loaded("Home pressed");
-Host.Press(GameObject.Find("Starter sign"));
+Host.MouseDown("Starter sign");
 Loaded("Starter sign pressed");
 var controller = Object.FindObjectOfType<StarterAudioController>();
 Host.Press(controller.starterScripts[0].gameObject);

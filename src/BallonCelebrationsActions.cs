@@ -185,7 +185,7 @@ public class BallonCelebrationsActions : MonoBehaviour, IObjectSpecificActions
 
     public IEnumerator ActionsToPerformOnMouseEnter()
     {
-        if(myBallonState != BallonStates.goingDown || myBallonState != BallonStates.goingUp)
+        if(myBallonState != BallonStates.goingDown && myBallonState != BallonStates.goingUp)
         { CancelMovement();  }
         
         yield return null;
@@ -199,7 +199,7 @@ public class BallonCelebrationsActions : MonoBehaviour, IObjectSpecificActions
         yield return null; 
         if (GetComponent<PolygonCollider2D>().enabled)
         {
-            if (myBallonState != BallonStates.goingDown || myBallonState != BallonStates.goingUp)
+            if (myBallonState != BallonStates.goingDown && myBallonState != BallonStates.goingUp)
             {
                 if (isHigh)
                 {

@@ -15,7 +15,7 @@ public class MainMenuManager : MonoBehaviour
     private GameMaster master;
     public ScreenState myScreenState;
     public Transform CelebrationsEnviroment;
-    public EyesController eyesController;
+    public MultipleEyeController eyesController;
     public GameObject sky, cityLine,cityLine2, cloud1, cloud2, birdController, drone, ballon, insideTent;
     public Animator insideTentButtonsAnimator;
     public GameObject tentLessons;
@@ -201,17 +201,15 @@ public class MainMenuManager : MonoBehaviour
     public IEnumerator TurnNightToDay()
     {
         this.skyIsBlue = true;
+        // The day look: the sky and the city lines back to their own colours, and the clouds back.
         LeanTween.color(this.sky, Color.white, 0.7f);
-        // This repeats TurnDayToNight's colours after the white step, ending on dark red with the
-        // clouds hidden.
-        LeanTween.color(this.sky, new Color(0.56f, 0, 0), 0.7f).setDelay(0.7f);
-        LeanTween.color(this.cityLine, new Color(1, 0.57f, 0), 1.4f);
-        LeanTween.color(this.cityLine2, new Color(1, 0.57f, 0), 1.4f);
-        LeanTween.alpha(this.cloud1, 0, 0.7f);
-        LeanTween.alpha(this.cloud2, 0, 0.7f);
+        LeanTween.color(this.cityLine, Color.white, 1.4f);
+        LeanTween.color(this.cityLine2, Color.white, 1.4f);
+        this.cloud1.SetActive(true);
+        this.cloud2.SetActive(true);
+        LeanTween.alpha(this.cloud1, 1, 0.7f);
+        LeanTween.alpha(this.cloud2, 1, 0.7f);
         yield return new WaitForSeconds(0.7f);
-        this.cloud1.SetActive(false);
-        this.cloud2.SetActive(false);
     }
     #endregion
 
@@ -254,6 +252,7 @@ public class MainMenuManager : MonoBehaviour
 
     public IEnumerator ShowInsideOfTent_coroutine()
     {
+        this.myScreenState = ScreenState.insideTent;
         // Any movement still running is cancelled first so it does not fight the upward tweens.
         this.drone.GetComponent<DroneVideoActions>().CancelMovement();
         this.ballon.GetComponent<BallonCelebrationsActions>().CancelMovement();
@@ -277,6 +276,7 @@ public class MainMenuManager : MonoBehaviour
     }
     public IEnumerator GoOutsideOfTent_coroutine()
     {
+        this.myScreenState = ScreenState.main;
         // The environment is restored before the tweens so that they animate visible objects.
         this.Level1.transform.GetChild(0).gameObject.SetActive(true);
         this.StaticEnviroment.SetActive(true);

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static class MainSceneStaticManager
 {
-    public static EyesController eyesController;
+    public static MultipleEyeController eyesController;
     public static void EyesWideOpen()
     {
         eyesController.WideOpen();

@@ -36,8 +36,13 @@ public class MultipleEyeController : MonoBehaviour
     public GameObject topEyeLid;
     public GameObject bottomEyeLid;
 
+    /// <summary>
+    /// The eyes follow the pointer while they are shown; GenerateEyes changes how many there are.
+    /// </summary>
     public void OnEnable()
     {
+        FollowMouseCoroutine = FollowMouse_coroutine();
+        StartCoroutine(FollowMouseCoroutine);
     }
     public void OnDisable()
     {

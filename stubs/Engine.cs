@@ -27,6 +27,7 @@ namespace UnityEngine
             Time.time += seconds;
             Time.frameCount++;
             foreach (var hook in frameHooks.ToList()) hook(seconds);
+            FitCanvasesToScreen();
             foreach (var a in LiveObjects<AudioSource>().Where(a => a.enabled).ToList()) a.Advance(seconds);
             foreach (var v in LiveObjects<Video.VideoPlayer>().Where(v => v.enabled).ToList()) v.Advance(seconds);
             foreach (var mb in Behaviours().Where(b => !b.started).ToList())
@@ -48,6 +49,15 @@ namespace UnityEngine
         public static void Run(float seconds, float frame = 1 / 30f)
         {
             for (float t = 0; t < seconds - 1e-5f; t += frame) Step(frame);
+        }
+
+        /// <summary>A root canvas covers the screen: it takes the screen's size, so a resized window resizes it.</summary>
+        static void FitCanvasesToScreen()
+        {
+            var screen = new Vector2(Screen.width, Screen.height);
+            foreach (var canvas in LiveObjects<Canvas>().ToList())
+                if (canvas.transform.parent == null && canvas.renderMode == RenderMode.ScreenSpaceOverlay && canvas.transform is RectTransform rt && rt.sizeDelta != screen)
+                    rt.sizeDelta = screen;
         }
 
         static bool Live(MonoBehaviour mb) => mb && mb.enabled && mb.gameObject.activeInHierarchy;

@@ -18,7 +18,7 @@ public class NavigationTests
         Host.WaitForPage(gm);
         var lessonIndex = gm.pageManager;
         Assert.Null(lessonIndex); // the main menu has no page manager
-        Host.Press(GameObject.Find("Lesson 1 sign"));
+        Host.OpenLesson1();
         Host.WaitForPage(gm);
         var oldPage = gm.pageManager;
         Assert.Equal(Host.LessonIndex, oldPage.gameObject.scene.path);
@@ -168,7 +168,7 @@ public class NavigationTests
         Assert.True(Pages.Find<LessonIndexTabController>().tabs[3].isSelected);
         gm.NavigateHome();
         Host.WaitForPage(gm);
-        Host.Press(GameObject.Find("Starter sign")); // BackToStarterButton
+        Host.MouseDown("Starter sign");
         Host.WaitForPage(gm);
         Assert.Equal("Assets/Scenes/JA/Starter.unity", BookNavigation.LoadedModulePath);
     }

@@ -11,7 +11,7 @@ public class StarterTests
     {
         var gameMaster = Host.Start();
         Host.WaitForPage(gameMaster);
-        Host.Press(GameObject.Find("Starter sign")); // BackToStarterButton on the main menu
+        Host.MouseDown("Starter sign");
         Host.WaitForPage(gameMaster);
         var controller = Object.FindObjectOfType<StarterAudioController>();
         var source = controller.audioSource;

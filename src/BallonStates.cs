@@ -1,0 +1,12 @@
+/// <summary>
+/// The balloon's flight: bobbing low or high, climbing, sinking, leaving the screen or coming onto it.
+/// </summary>
+public enum BallonStates
+{
+    HoveringDown,
+    goingUp,
+    HoveringUp,
+    goingDown,
+    GoOffScreen,
+    ComeOnScreen
+}
