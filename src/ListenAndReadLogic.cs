@@ -124,6 +124,7 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic
             nextTime = 0f;
             playAllSelectedIndex = 0;
             lastUsedParagraphButton = null;
+            isPlayAllOn = false;
             TurnOnAVControls(true);
             return;
         }
@@ -574,9 +575,9 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic
         int counter = 0;
         playAllSelectedIndex = index;
         // Walk forward from index while the playback time has passed each marker, so
-        // playAllSelectedIndex ends on the first marker still ahead. The loop is capped at 200
-        // steps.
-        while (audioSource.time >= soundMarkers[playAllSelectedIndex] && counter < 200)//once the audio source is greater than the mapped time adding 1 will tell us the next color to change too
+        // playAllSelectedIndex ends on the first marker still ahead, or on the last marker. The
+        // loop is capped at 200 steps.
+        while (playAllSelectedIndex < soundMarkers.Count - 1 && audioSource.time >= soundMarkers[playAllSelectedIndex] && counter < 200)//once the audio source is greater than the mapped time adding 1 will tell us the next color to change too
         {
             counter++;
             playAllSelectedIndex++;
@@ -611,7 +612,7 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic
         lastAudioTime = time;
         while (!audioSource.isPlaying)
         {
-
+            yield return null;
         }
 
         while (audioSource.isPlaying)
@@ -720,6 +721,8 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic
         lineChecks.Clear();
         lineChecksFirstLineHeight.Clear();
         lastAudioTime = 0;
+        // A paragraph or play-all run has ended, so taps on the text are heard again.
+        isPlayAllOn = false;
     }
 
 

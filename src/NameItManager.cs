@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using TMPro;
 
@@ -46,9 +47,18 @@ public class NameItManager : MonoBehaviour
         ObjectsLeftText.text = "Objects left " + NumberOfObjects.ToString();
     }
 
+    /// <summary>
+    /// An object is found the first time it is clicked, and the count of objects left goes down.
+    /// </summary>
     public void ObjectClicked(GameObject _target)
     {
+        if (foundObjects.Add(_target))
+        {
+            ChangeInObjects();
+        }
     }
+
+    private readonly HashSet<GameObject> foundObjects = new HashSet<GameObject>();
 
     public void ShowMyName(string name)
     {

@@ -1,4 +1,3 @@
-using menu;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

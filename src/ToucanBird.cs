@@ -25,8 +25,8 @@ public class ToucanBird : MonoBehaviour {
     private IEnumerator BirdSound_coroutine() {
 
         for (int i = 0; i < 20; i++) {
-            // The int overload excludes the upper bound, so this always waits 6 seconds.
-            yield return new WaitForSeconds(Random.Range(6, 7));
+            // A random wait of 6 to 7 seconds between calls.
+            yield return new WaitForSeconds(Random.Range(6f, 7f));
             myImage.sprite = birdopen;
             // Play uses whatever clip is set on this object's AudioSource.
             audioSource.Play();
