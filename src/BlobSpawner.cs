@@ -9,7 +9,7 @@ public class BlobSpawner : MonoBehaviour
     public Transform whiteBackground;
     public Transform spawningPoint;
 
-    public ColorInManager colorInManager;
+    public ColorInLogic colorInManager;
 
     public bool clearToGo = true;
 

@@ -53,7 +53,7 @@ public class BlobSpawnerUI : MonoBehaviour
 
         // Screen-space deltas of 300 pixels or more are rejected. This filters jumps such as the
         // first frame, when the old point is still zero.
-        if (clearToGo && direction.x < 300 && direction.y < 300)
+        if (clearToGo && Mathf.Abs(direction.x) < 300 && Mathf.Abs(direction.y) < 300)
         {
             StartCoroutine(DelayNextSpawn());
 
