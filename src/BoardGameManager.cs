@@ -206,9 +206,11 @@ public class BoardGameManager : MonoBehaviour, ICreatePlayers
                         Tiles.GetChild(PlayerPosition[ActivePlayer] + 1).right * 0.8f + Vector3.up*0.4f;
 
                     break;
-                // With two occupants no arc midpoint is set, so the first hop tweens toward the
-                // world origin.
+                // With two occupants the arc goes over the other side of the tile.
                 case 2:
+                    tileCenterPosition = (Tiles.GetChild(PlayerPosition[ActivePlayer]).position +
+                        Tiles.GetChild(PlayerPosition[ActivePlayer] + 1).position) / 2 + Vector3.up * 3f
+                 -  Tiles.GetChild(PlayerPosition[ActivePlayer] + 1).right*0.6f;
                     nextTilePosition = Tiles.GetChild(PlayerPosition[ActivePlayer] + 1).position -
                         Tiles.GetChild(PlayerPosition[ActivePlayer] + 1).right * 0.8f + Vector3.up * 0.4f -
                         Tiles.GetChild(PlayerPosition[ActivePlayer] + 1).right * 0.6f;
