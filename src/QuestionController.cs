@@ -17,6 +17,7 @@ public class QuestionController : MonoBehaviour
 
     public IEnumerator SetUpQuestion(int numberOfPossibleAnswers)
     {
+        transform.parent.gameObject.SetActive(true);
         string[] lines = questions.text.Split('\n', System.StringSplitOptions.RemoveEmptyEntries | System.StringSplitOptions.TrimEntries);
         string[] parts = lines[Random.Range(0, lines.Length)].Split('|');
         questionText.text = parts[0];
@@ -27,7 +28,6 @@ public class QuestionController : MonoBehaviour
             transform.GetChild(i).GetComponentInChildren<TMP_Text>().text = parts[1 + order[i]];
             if (order[i] == 0) { rightButton = i; }
         }
-        transform.parent.gameObject.SetActive(true);
         transform.parent.localScale = Vector3.zero;
         LeanTween.scale(transform.parent.gameObject, Vector3.one, 0.3f).setEaseOutBounce();
         yield return null;
