@@ -213,8 +213,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float timeScale = 1;
-        public static float unscaledTime => time;
     }
 
     public class YieldInstruction { }

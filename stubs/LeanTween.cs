@@ -37,7 +37,6 @@ public class LTDescr
     public LTDescr setLoopCount(int loops) { this.loops = loops; return this; }
     public LTDescr setEase(LeanTweenType type) { ease = Ease.Of(type); return this; }
     public LTDescr setEase(AnimationCurve curve) { ease = curve.Evaluate; return this; }
-    public LTDescr setEaseLinear() => setEase(LeanTweenType.linear);
     public LTDescr setEaseInQuad() => setEase(LeanTweenType.easeInQuad);
     public LTDescr setEaseOutQuad() => setEase(LeanTweenType.easeOutQuad);
     public LTDescr setEaseInOutQuad() => setEase(LeanTweenType.easeInOutQuad);
@@ -182,7 +181,6 @@ public static class LeanTween
     static Vector3 With(Vector3 v, int axis, float value) { if (axis == 0) v.x = value; else if (axis == 1) v.y = value; else v.z = value; return v; }
     static float Of(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
 
-    public static bool isTweening(GameObject target) => tweens.Any(t => t.target == target);
 
     public static LTDescr move(GameObject go, Vector3 to, float time) => Tween(go, time, () => go.transform.position, v => go.transform.position = v, to, V);
     public static LTDescr move(GameObject go, Vector2 to, float time) => move(go, (Vector3)to, time);
@@ -216,7 +214,6 @@ public static class LeanTween
     public static LTDescr rotate(GameObject go, Vector3 to, float time) => Tween(go, time, () => go.transform.eulerAngles, v => go.transform.eulerAngles = v, to, V);
     public static LTDescr rotate(RectTransform rt, Vector3 to, float time) => rotate(rt.gameObject, to, time);
     public static LTDescr rotateLocal(GameObject go, Vector3 to, float time) => Tween(go, time, () => go.transform.localEulerAngles, v => go.transform.localEulerAngles = v, to, V);
-    public static LTDescr rotateX(GameObject go, float to, float time) => RotateAxis(go, 0, to, time);
     public static LTDescr rotateY(GameObject go, float to, float time) => RotateAxis(go, 1, to, time);
     public static LTDescr rotateZ(GameObject go, float to, float time) => RotateAxis(go, 2, to, time);
     static LTDescr RotateAxis(GameObject go, int axis, float to, float time) =>

@@ -22,19 +22,17 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1, pitch = 1;
         public bool loop, playOnAwake, mute;
-        [NonSerialized] bool playing, paused;
+        [NonSerialized] bool playing;
         [NonSerialized] float timeValue;
         [NonSerialized] readonly List<float> oneShotsLeft = new List<float>();
 
         public bool isPlaying => playing || oneShotsLeft.Count > 0;
         public float time { get => timeValue; set => timeValue = clip == null ? 0 : Mathf.Clamp(value, 0, clip.length); }
         /// <summary>Plays from the current time: 0 after Stop or the clip's end, or where time was set.</summary>
-        public void Play() { if (clip == null) return; playing = true; paused = false; }
-        public void Pause() { if (playing) { playing = false; paused = true; } }
-        public void UnPause() { if (paused) { playing = true; paused = false; } }
-        public void Stop() { playing = false; paused = false; timeValue = 0; oneShotsLeft.Clear(); }
+        public void Play() { if (clip != null) playing = true; }
+        public void Pause() => playing = false;
+        public void Stop() { playing = false; timeValue = 0; oneShotsLeft.Clear(); }
         public void PlayOneShot(AudioClip shot) { if (shot != null) oneShotsLeft.Add(shot.length); }
-        public void PlayOneShot(AudioClip shot, float volumeScale) => PlayOneShot(shot);
 
         internal void Advance(float dt)
         {
@@ -68,7 +66,6 @@ namespace UnityEngine
             Array.Copy(colors, pixels, pixels.Length);
         }
         public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
         public void Apply() { }
 
         public byte[] EncodeToPNG()
@@ -105,7 +102,6 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-        public bool IsCreated() => !destroyed;
         public void Release() { }
     }
 

@@ -25,7 +25,6 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name ?? GetType().Name;
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
         /// <summary>Copies the object's hierarchy under parent, keeping the local values; references inside the copy point at the copies.</summary>
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
@@ -43,20 +42,11 @@ namespace UnityEngine
             }
             return original is GameObject ? (T)(Object)copy : (T)(Object)copy.GetComponent(original.GetType());
         }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = Instantiate(original, null);
-            Transform t = (copy as GameObject)?.transform ?? (copy as Component).transform;
-            t.position = position; t.rotation = rotation;
-            return copy;
-        }
 
         /// <summary>Destroys the object at the end of the frame.</summary>
         public static void Destroy(Object obj) { if (obj) Engine.toDestroy.Add(obj); }
         public static void Destroy(Object obj, float delay) { if (delay <= 0) Destroy(obj); else Engine.StartRoutine(null, DestroyLater(obj, delay)); }
         static IEnumerator DestroyLater(Object obj, float delay) { yield return new WaitForSeconds(delay); Destroy(obj); }
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-        public static void DontDestroyOnLoad(Object obj) { var go = obj as GameObject ?? (obj as Component)?.gameObject; go.transform.root.gameObject.sceneHandle = 0; }
 
         public static T FindObjectOfType<T>() where T : class => Engine.LiveObjects<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : class => Engine.LiveObjects<T>().ToArray();
@@ -137,7 +127,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) => Engine.allObjects.FirstOrDefault(g => g && g.activeInHierarchy && g.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => Engine.allObjects.FirstOrDefault(g => g && g.activeInHierarchy && g.tag == tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.allObjects.Where(g => g && g.activeInHierarchy && g.tag == tag).ToArray();
 
         internal GameObject CloneTree(Dictionary<Object, Object> map)
         {
@@ -177,7 +166,6 @@ namespace UnityEngine
             for (var t = transform; t != null; t = t.parent) { var c = t.gameObject.GetComponent<T>(); if (c != null && !c.Equals(null)) return c; }
             return default;
         }
-        public bool CompareTag(string t) => gameObjectRef.tag == t;
     }
 
     public class Behaviour : Component
@@ -194,7 +182,6 @@ namespace UnityEngine
                     if (value) Engine.Send(mb, "OnEnable"); else Engine.Send(mb, "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -207,16 +194,11 @@ namespace UnityEngine
         public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
         /// <summary>Calls the method of that name (private ones too) after the delay.</summary>
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time });
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-        public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.method == methodName);
-        public static void print(object message) => Debug.Log(message);
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class Tooltip : Attribute { public Tooltip(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class Header : Attribute { public Header(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class Range : Attribute { public Range(float min, float max) { } }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteAlways : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute { public readonly Type m_Type; public RequireComponent(Type type) { m_Type = type; } }

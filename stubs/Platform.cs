@@ -11,7 +11,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1920, height = 1080;
-        public static bool fullScreen;
     }
 
     /// <summary>The pointer and axes; the host sets them.</summary>
@@ -21,7 +20,6 @@ namespace UnityEngine
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static readonly bool[] mouseButtons = new bool[3];
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0;
-        public static bool GetMouseButton(int button) => mouseButtons[button];
     }
 
     public enum CursorMode { Auto, ForceSoftware }
@@ -51,7 +49,6 @@ namespace UnityEngine
         /// <summary>The addresses the program asked the system to open, in order.</summary>
         public static readonly List<string> openedURLs = new List<string>();
         public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("OpenURL " + url); }
-        public static void Quit() { }
     }
 
     public static class Debug
@@ -59,7 +56,6 @@ namespace UnityEngine
         /// <summary>Where log lines go; the host may point it elsewhere.</summary>
         public static Action<string> logger = s => { };
         public static void Log(object message) => logger(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => logger("Warning: " + message);
         public static void LogError(object message) => logger("Error: " + message);
         public static void LogException(Exception e) { logger("Exception: " + e); exceptions.Add(e); }
         public static readonly List<Exception> exceptions = new List<Exception>();
@@ -90,21 +86,13 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5, fieldOfView = 60;
-        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
         /// <summary>Screen pixels to world units through an orthographic view centred on the camera.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             float unitsPerPixel = 2 * orthographicSize / Screen.height;
             Vector3 c = transform.position;
             return new Vector3(c.x + (p.x - Screen.width / 2f) * unitsPerPixel, c.y + (p.y - Screen.height / 2f) * unitsPerPixel, c.z + p.z);
-        }
-        public Vector3 WorldToScreenPoint(Vector3 w)
-        {
-            float pixelsPerUnit = Screen.height / (2 * orthographicSize);
-            Vector3 c = transform.position;
-            return new Vector3((w.x - c.x) * pixelsPerUnit + Screen.width / 2f, (w.y - c.y) * pixelsPerUnit + Screen.height / 2f, w.z - c.z);
         }
     }
 
@@ -113,8 +101,6 @@ namespace UnityEngine
     public class Canvas : Behaviour
     {
         public RenderMode renderMode;
-        public Camera worldCamera;
-        public int sortingOrder;
         public static void ForceUpdateCanvases() { }
     }
 
@@ -134,14 +120,12 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
 
     public class Collider2D : Behaviour { }
@@ -152,13 +136,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         [NonSerialized] readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public float speed = 1;
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
-        public void SetTrigger(string name) => parameters[name] = true;
-        public void ResetTrigger(string name) => parameters.Remove(name);
-        public void SetFloat(string name, float value) => parameters[name] = value;
-        public void SetInteger(string name, int value) => parameters[name] = value;
-        public void Play(string stateName) => parameters["state"] = stateName;
     }
 }

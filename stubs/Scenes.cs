@@ -16,7 +16,6 @@ namespace UnityEngine.SceneManagement
         public string name => path == null ? null : System.IO.Path.GetFileNameWithoutExtension(path);
         public int buildIndex => path == null ? -1 : SceneUtility.GetBuildIndexByScenePath(path);
         public bool isLoaded => SceneManager.loaded.ContainsKey(handle);
-        public bool IsValid() => handle != 0;
         public GameObject[] GetRootGameObjects() => Roots().ToArray();
         internal List<GameObject> Roots() { int h = handle; return Engine.allObjects.Where(g => g && g.transform.parent == null && g.sceneHandle == h).ToList(); }
         public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
@@ -46,11 +45,8 @@ namespace UnityEngine.SceneManagement
         public static Scene GetSceneByBuildIndex(int index) => GetSceneByPath(PathOf(index));
         /// <summary>The first scene loaded of those still loaded: objects made outside a load belong to it.</summary>
         public static Scene GetActiveScene() => new Scene(loaded.Count == 0 ? 0 : loaded.Keys.Min());
-        public static int sceneCount => loaded.Count;
 
         public static void LoadScene(int index, LoadSceneMode mode = LoadSceneMode.Single) => Build(index, mode);
-        public static void LoadScene(string path, LoadSceneMode mode = LoadSceneMode.Single) => Build(Index(path), mode);
-        public static AsyncOperation LoadSceneAsync(int index, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(PathOf(index), mode);
 
         /// <summary>Loads over the next frames. With activation held the progress stops at 0.9 and the load is not done until activation is allowed.</summary>
         public static AsyncOperation LoadSceneAsync(string path, LoadSceneMode mode = LoadSceneMode.Single)
@@ -72,7 +68,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static AsyncOperation UnloadSceneAsync(string path) => UnloadSceneAsync(GetSceneByPath(path));
-        public static AsyncOperation UnloadSceneAsync(int index) => UnloadSceneAsync(GetSceneByBuildIndex(index));
         public static AsyncOperation UnloadSceneAsync(Scene scene)
         {
             if (!scene.isLoaded) throw new ArgumentException("Scene to unload is invalid");

@@ -24,7 +24,6 @@ namespace TMPro
         public TMP_FontAsset font;
         public float alpha { get => color.a; set { Color c = color; c.a = value; color = c; } }
         public TMP_TextInfo textInfo => new TMP_TextInfo(m_text);
-        public void ForceMeshUpdate() { }
 
         /// <summary>Width of one character cell and height of one line on the layout grid.</summary>
         internal float CellWidth => fontSize * 0.5f;
@@ -53,7 +52,6 @@ namespace TMPro
     public class TMP_TextInfo
     {
         public TMP_LinkInfo[] linkInfo;
-        public int linkCount => linkInfo.Length;
         /// <summary>The text as shown, without its rich-text tags.</summary>
         public readonly string visibleText;
 

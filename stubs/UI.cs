@@ -30,8 +30,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
-        public bool preserveAspect;
         public float alphaHitTestMinimumThreshold;
         public void SetNativeSize() { if (sprite != null) rectTransform.sizeDelta = sprite.rect.size; }
     }
@@ -62,7 +60,6 @@ namespace UnityEngine.UI
             get => m_Value;
             set { float v = Mathf.Clamp(value, minValue, maxValue); m_Value = wholeNumbers ? MathF.Round(v) : v; }
         }
-        public float normalizedValue { get => maxValue == minValue ? 0 : (value - minValue) / (maxValue - minValue); set => this.value = minValue + value * (maxValue - minValue); }
     }
 
     public class Scrollbar : Selectable

@@ -37,7 +37,6 @@ namespace UnityEngine.Video
         public void Pause() => playing = false;
         public void Stop() { playing = false; prepared = false; timeValue = 0; }
         public void SetDirectAudioVolume(ushort track, float volume) => volumes[track] = volume;
-        public float GetDirectAudioVolume(ushort track) => volumes[track];
 
         internal void Advance(float dt)
         {
