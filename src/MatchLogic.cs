@@ -38,17 +38,23 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
     {
         Unlink(sender);
         foreach (MatchDot other in Senders) { if (other.linkedID == receiver.ID) { Unlink(other); } }
-        GameObject line = Instantiate(linePrefab, linesContainer);
-        RectTransform rect = (RectTransform)line.transform;
-        Vector3 from = sender.transform.position, to = receiver.transform.position;
-        rect.position = (from + to) / 2;
-        rect.sizeDelta = new Vector2(Vector3.Distance(from, to), rect.sizeDelta.y);
-        rect.eulerAngles = new Vector3(0, 0, Mathf.Atan((to.y - from.y) / (to.x - from.x)) * Mathf.Rad2Deg);
+        GameObject line = DrawLine(linePrefab, linesContainer, sender.transform.position, receiver.transform.position);
         sender.lineConnected = receiver.lineConnected = line;
         sender.linkedID = receiver.ID;
         receiver.linkedID = sender.ID;
         sender.soloCheckButton.gameObject.SetActive(true);
         sender.soloCheckButton.ChangeToCheckBlue();
+    }
+
+    /// <summary>A copy of the line prefab stretched from one point to the other.</summary>
+    public static GameObject DrawLine(GameObject linePrefab, Transform container, Vector3 from, Vector3 to)
+    {
+        GameObject line = Instantiate(linePrefab, container);
+        RectTransform rect = (RectTransform)line.transform;
+        rect.position = (from + to) / 2;
+        rect.sizeDelta = new Vector2(Vector3.Distance(from, to), rect.sizeDelta.y);
+        rect.eulerAngles = new Vector3(0, 0, Mathf.Atan((to.y - from.y) / (to.x - from.x)) * Mathf.Rad2Deg);
+        return line;
     }
 
     private void Unlink(MatchDot sender)

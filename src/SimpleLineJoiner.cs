@@ -35,12 +35,7 @@ public class SimpleLineJoiner : MonoBehaviour, IInteractiveModuleLogic
     {
         Unjoin(a);
         foreach (KeyValuePair<SimpleDotLink, SimpleDotLink> link in new List<KeyValuePair<SimpleDotLink, SimpleDotLink>>(links)) { if (link.Value == b) { Unjoin(link.Key); } }
-        GameObject line = Instantiate(linePrefab, linesContainer);
-        RectTransform rect = (RectTransform)line.transform;
-        Vector3 from = a.transform.position, to = b.transform.position;
-        rect.position = (from + to) / 2;
-        rect.sizeDelta = new Vector2(Vector3.Distance(from, to), rect.sizeDelta.y);
-        rect.eulerAngles = new Vector3(0, 0, Mathf.Atan((to.y - from.y) / (to.x - from.x)) * Mathf.Rad2Deg);
+        GameObject line = MatchLogic.DrawLine(linePrefab, linesContainer, a.transform.position, b.transform.position);
         a.lineConnected = b.lineConnected = line;
         links[a] = b;
     }
