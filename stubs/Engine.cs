@@ -205,6 +205,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.Clear();
             EventSystems.EventSystem.Forget();
             Debug.exceptions.Clear();
+            Input.mousePosition = Vector3.zero; Input.axes.Clear();
         }
     }
 

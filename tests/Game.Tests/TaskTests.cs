@@ -29,8 +29,9 @@ public class TaskTests
         Host.Press(Find("Pot 1"));
         Host.Press(Area(1).gameObject);
         Host.Press(Area(2).gameObject); // green where blue belongs
-        Input.mousePosition = new Vector3(100, 100); Host.Run(0.2f);
-        Input.mousePosition = new Vector3(150, 120); Host.Run(0.2f); // the moving brush throws a blob of its colour
+        Host.Run(1.5f); // earlier blobs have dried away
+        Input.mousePosition = new Vector3(50, 40); Host.Run(0.1f);
+        Input.mousePosition = new Vector3(100, 60); Host.Run(0.1f); // the moving brush throws a blob of its colour
         Assert.Contains(Find("Blobs").transform.Cast<Transform>(), blob => blob.GetComponent<Image>().color.g > 0.99f && blob.GetComponent<Image>().color.r < 0.01f);
 
         var sound = logic.GetComponent<AudioSource>();
