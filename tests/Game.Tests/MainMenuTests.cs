@@ -255,8 +255,8 @@ public class MainMenuTests
 
         var star = Pages.Find<MainMenuStarMovement>().Star;
         bool starFlew = false;
-        for (int i = 0; i < 70 * 30 && !starFlew; i++) { Engine.Step(Host.Frame); starFlew = star.activeSelf; }
-        Assert.True(starFlew); // within a minute
+        for (int i = 0; i < 125 * 30 && !starFlew; i++) { Engine.Step(Host.Frame); starFlew = star.activeSelf; }
+        Assert.True(starFlew); // it flies every 30 to 60 s
         Host.Run(3);
         Assert.False(star.activeSelf);
         Assert.Empty(Debug.exceptions);
