@@ -197,7 +197,13 @@ public class MainMenuTests
         Assert.NotEqual(held, item.transform.position);
         Pointer.Mouse(item, "OnMouseDown"); // a press sends it up
         menu.HideDemoWarning();
-        Host.Run(7.5f);
+        Host.Run(1);
+        held = item.transform.position;
+        Pointer.Mouse(item, "OnMouseEnter"); // hovering does not stop a climb
+        Host.Run(0.5f);
+        Assert.True(item.transform.position.y > held.y);
+        Pointer.Mouse(item, "OnMouseExit");
+        Host.Run(6);
         Assert.True(balloon.isHigh);
         Assert.Equal(BallonStates.HoveringUp, balloon.myBallonState);
         float high = 1.35f * Screen.height / 100f;

@@ -39,6 +39,13 @@ public class ReadingTests
         Assert.InRange(source.time, pausedAt + 0.3f, pausedAt + 0.7f);
         Assert.True(Coloured(second, "I like football."));
 
+        var bar = gm.audioProgressBar.GetComponent<AudioProgressBar>();
+        bar.PointerDownOnSlider(); // a seek past the last marker finds the last section
+        bar.slider.value = 11 / 12f;
+        bar.PointerUpOnSlider();
+        Host.Run(0.2f);
+        Assert.Empty(Debug.exceptions);
+
         Host.Click(gm.stopButton, gm.StopButtonPressed);
         Host.Run(0.5f);
         Assert.False(source.isPlaying);
