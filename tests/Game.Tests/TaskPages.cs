@@ -25,14 +25,13 @@ public static class TaskPages
     static GameObject Module(string path, Type logic) => Host.Page(path, Modules.NoneSelected, true, null, logic).ModuleOfTask;
     static Image Image(string name, Transform parent, Color colour) { var image = Host.Add<Image>(name, parent); image.color = colour; return image; }
     static T Item<T>(string name, Transform parent) where T : Component => Host.Make(name, parent, typeof(RectTransform), typeof(Image), typeof(T)).GetComponent<T>();
-    static void Sounds(GameObject module, Action<AudioClip, AudioClip> set) => set(Host.Clip("right", 1), Host.Clip("wrong", 1));
-    static GameObject Celebration(GameObject module)
+    static void Sounds(Action<AudioClip, AudioClip> set) => set(Host.Clip("right", 1), Host.Clip("wrong", 1));
+    static void Celebration(GameObject module)
     {
         var celebration = module.AddComponent<TaskCelebrationManager>();
         celebration.celebration = Host.Rect("Confetti", module.transform).gameObject;
         celebration.celebration.SetActive(false);
         celebration.cheer = Host.Clip("cheer", 2);
-        return celebration.celebration;
     }
 
     /// <summary>Three areas to paint red, green and blue, and a pot of each colour.</summary>
@@ -41,7 +40,7 @@ public static class TaskPages
         var module = Module(Colouring, typeof(ColorInLogic));
         var logic = module.GetComponent<ColorInLogic>();
         logic.CheckColor = true;
-        Sounds(module, (right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
+        Sounds((right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
         Color[] colours = { Color.red, Color.green, Color.blue };
         for (int i = 0; i < 3; i++)
         {
@@ -74,7 +73,7 @@ public static class TaskPages
     {
         var module = Module(Tiles, typeof(ShowLogic));
         var logic = module.GetComponent<ShowLogic>();
-        Sounds(module, (right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
+        Sounds((right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
         logic.ImagesToDisableWithCelebration = new Image[3];
         for (int i = 0; i < 3; i++)
         {
@@ -97,7 +96,7 @@ public static class TaskPages
     {
         var module = Module(Matching, typeof(MatchLogic));
         var logic = module.GetComponent<MatchLogic>();
-        Sounds(module, (right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
+        Sounds((right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
         logic.linePrefab = Host.Add<Image>("Line", Host.Rect("Prefabs", module.transform)).gameObject;
         logic.linePrefab.transform.parent.gameObject.SetActive(false);
         logic.linesContainer = Host.Rect("Lines", module.transform);
@@ -123,7 +122,7 @@ public static class TaskPages
     {
         var module = Module(Lines, typeof(SimpleLineJoiner));
         var joiner = module.GetComponent<SimpleLineJoiner>();
-        Sounds(module, (right, wrong) => { joiner.Correct = right; joiner.Wrong = wrong; });
+        Sounds((right, wrong) => { joiner.Correct = right; joiner.Wrong = wrong; });
         joiner.linePrefab = Host.Add<Image>("Line", Host.Rect("Prefabs", module.transform)).gameObject;
         joiner.linePrefab.transform.parent.gameObject.SetActive(false);
         joiner.linesContainer = Host.Rect("Lines", module.transform);
@@ -148,7 +147,7 @@ public static class TaskPages
     {
         var module = Module(TickOne, typeof(TickTheTrueSentenceLogic));
         var logic = module.GetComponent<TickTheTrueSentenceLogic>();
-        Sounds(module, (right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
+        Sounds((right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
         logic.trueSentenceID = 2;
         for (int i = 0; i < 3; i++) { var tick = Tick<FourStateTickButtonScr>("Sentence " + i, module.transform, i); tick.ModuleLogic = logic; logic.buttons.Add(tick); }
     }
@@ -157,7 +156,7 @@ public static class TaskPages
     {
         var module = Module(TickMany, typeof(TickMultipleSentenceLogic));
         var logic = module.GetComponent<TickMultipleSentenceLogic>();
-        Sounds(module, (right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
+        Sounds((right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
         var group = Host.Add<TickMultipleSentencesComponent>("Group", module.transform);
         group.ModuleLogic = logic; group.trueSentenceIDs = new List<int> { 0, 2 };
         logic.groups.Add(group);
@@ -173,7 +172,7 @@ public static class TaskPages
     {
         var module = Module(TrueOrFalse, typeof(TrueOrFalseComponent));
         var logic = module.GetComponent<TrueOrFalseComponent>();
-        Sounds(module, (right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
+        Sounds((right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
         for (int i = 0; i < 2; i++)
         {
             var t = Tick<FourStateTrueOrFalseButton>("True " + i, module.transform, i); t.trueOrFalseComponent = logic;

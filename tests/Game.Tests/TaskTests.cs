@@ -7,7 +7,6 @@ using Xunit;
 
 public class TaskTests
 {
-    static void Toggle(GameObject button, System.Action wired) => Host.Click(button, wired);
     static GameObject Find(string name) => GameObject.Find(name);
 
     [Fact]
@@ -35,22 +34,22 @@ public class TaskTests
         Assert.Contains(Find("Blobs").transform.Cast<Transform>(), blob => blob.GetComponent<Image>().color.g > 0.99f && blob.GetComponent<Image>().color.r < 0.01f);
 
         var sound = logic.GetComponent<AudioSource>();
-        Toggle(gm.checkButton, () => gm.Check());
+        Host.Click(gm.checkButton, () => gm.Check());
         Assert.True(sound.isPlaying);
         Assert.False(logic.haveWeCelebrated);
-        Toggle(gm.checkButton, () => gm.Check());
+        Host.Click(gm.checkButton, () => gm.Check());
         Host.Run(1.5f);
         Host.Press(Find("Pot 2"));
         Host.Press(Area(2).gameObject);
-        Toggle(gm.checkButton, () => gm.Check()); // all right: it celebrates
+        Host.Click(gm.checkButton, () => gm.Check()); // all right: it celebrates
         Assert.True(logic.haveWeCelebrated);
         Assert.True(Find("Confetti").activeSelf);
 
         Host.Press(Find("Pot 0"));
         Host.Press(Area(2).gameObject); // red on the blue area
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Equal(Color.blue, Area(2).color);
-        Toggle(gm.showAllButton, gm.ShowAll); // released: the child's colours come back
+        Host.Click(gm.showAllButton, gm.ShowAll); // released: the child's colours come back
         Assert.Equal(Color.red, Area(2).color);
         Assert.Equal(Color.green, Area(1).color);
         Assert.Empty(Debug.exceptions);
@@ -63,9 +62,9 @@ public class TaskTests
         bool Crossed(int i) => Find("Word " + i).transform.GetChild(0).gameObject.activeSelf;
         Host.Press(Find("Word 0"));
         Assert.True(Crossed(0));
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.True(Crossed(0) && !Crossed(1) && Crossed(2));
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.True(Crossed(0) && !Crossed(2));
 
         gm.LoadSceneByPath(TaskPages.Tiles);
@@ -82,9 +81,9 @@ public class TaskTests
         Host.Press(Find("Tile 3"));
         Assert.True(Find("Confetti").activeSelf);
         Assert.False(Find("Tile 1").transform.GetChild(1).GetComponent<Image>().raycastTarget);
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Same(Find("Pen").GetComponent<ShowItButton>().OrangePen, Find("Pen").GetComponent<Image>().sprite);
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Same(Find("Pen").GetComponent<ShowItButton>().BluePen, Find("Pen").GetComponent<Image>().sprite);
         Host.Press(Find("Pen")); // the pen shows its item alone
         Assert.True(tiles.ItemsToShow[0].activeSelf);
@@ -101,14 +100,14 @@ public class TaskTests
         Assert.Equal(Color.red, match.Senders[0].lineConnected.GetComponent<Image>().color);
         Host.Press(Find("Check 0"));
         Assert.Equal(Color.black, match.Senders[0].lineConnected.GetComponent<Image>().color);
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Equal(0, match.Senders[0].linkedID);
         Assert.Equal(1, match.Senders[1].linkedID);
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Equal(1, match.Senders[0].linkedID);
-        Toggle(gm.checkButton, () => gm.Check());
+        Host.Click(gm.checkButton, () => gm.Check());
         Assert.Equal(Color.red, match.Senders[1].lineConnected.GetComponent<Image>().color);
-        Toggle(gm.checkButton, () => gm.Check());
+        Host.Click(gm.checkButton, () => gm.Check());
         Host.Run(0.4f);
         Host.Press(Find("Sender 0")); Host.Press(Find("Receiver 0"));
         Host.Run(0.4f);
@@ -122,13 +121,13 @@ public class TaskTests
         var lines = Pages.Find<SimpleLineJoiner>();
         Host.Press(Find("A 0")); Host.Press(Find("B 1"));
         Host.Press(Find("B 0")); Host.Press(Find("A 1"));
-        Toggle(gm.checkButton, () => gm.Check());
+        Host.Click(gm.checkButton, () => gm.Check());
         Assert.Equal(Color.red, Find("A 0").GetComponent<SimpleDotLink>().lineConnected.GetComponent<Image>().color);
-        Toggle(gm.checkButton, () => gm.Check());
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.checkButton, () => gm.Check());
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Host.Run(0.1f);
         Assert.Same(Find("A 0").GetComponent<SimpleDotLink>().lineConnected, Find("B 0").GetComponent<SimpleDotLink>().lineConnected);
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Host.Run(0.1f);
         Assert.Same(Find("A 0").GetComponent<SimpleDotLink>().lineConnected, Find("B 1").GetComponent<SimpleDotLink>().lineConnected);
         Assert.Equal(2, lines.linesContainer.childCount);
@@ -145,34 +144,34 @@ public class TaskTests
         Find("Sentence 1").GetComponent<FourStateTickButtonScr>().ButtonClicked(); // one tick at a time
         Assert.False(one.buttons[0].isSelected);
         Assert.Same(one.buttons[1].selected, Shown("Sentence 1"));
-        Toggle(gm.checkButton, () => gm.Check());
+        Host.Click(gm.checkButton, () => gm.Check());
         Assert.Same(one.buttons[1].wrong, Shown("Sentence 1"));
         one.buttons[2].ButtonClicked(); // refused while checked: the check button shakes
         Host.Run(0.1f);
         Assert.False(one.buttons[2].isSelected);
         Assert.NotEqual(0, gm.checkButton.GetComponent<MyUIToggle>().myButtonImageHolder.transform.localPosition.x);
-        Toggle(gm.checkButton, () => gm.Check());
+        Host.Click(gm.checkButton, () => gm.Check());
         Assert.Same(one.buttons[1].selected, Shown("Sentence 1"));
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Same(one.buttons[2].correct, Shown("Sentence 2"));
         Assert.Same(one.buttons[1].defaultIcon, Shown("Sentence 1"));
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Same(one.buttons[1].selected, Shown("Sentence 1"));
 
         gm.LoadSceneByPath(TaskPages.TickMany);
         Host.WaitForPage(gm);
         var many = Pages.Find<TickMultipleSentencesComponent>();
         many.buttons[0].ButtonClicked(); many.buttons[1].ButtonClicked();
-        Toggle(gm.checkButton, () => gm.Check());
+        Host.Click(gm.checkButton, () => gm.Check());
         Assert.Same(many.buttons[0].correct, Shown("Sentence 0"));
         Assert.Same(many.buttons[1].wrong, Shown("Sentence 1"));
         many.buttons[2].ButtonClicked(); // refused while checked
         Assert.False(many.buttons[2].isSelected);
-        Toggle(gm.checkButton, () => gm.Check());
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.checkButton, () => gm.Check());
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Same(many.buttons[2].correct, Shown("Sentence 2"));
         Assert.Same(many.buttons[1].defaultIcon, Shown("Sentence 1"));
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Same(many.buttons[1].selected, Shown("Sentence 1"));
 
         gm.LoadSceneByPath(TaskPages.TrueOrFalse);
@@ -182,15 +181,15 @@ public class TaskTests
         Assert.True(tf.trueButtons[0].isSelected);
         Assert.False(tf.falseButtons[0].isSelected);
         Host.Press(Find("True 1"));
-        Toggle(gm.checkButton, () => gm.Check());
+        Host.Click(gm.checkButton, () => gm.Check());
         Assert.Same(tf.trueButtons[0].correct, Shown("True 0"));
         Assert.Same(tf.trueButtons[1].wrong, Shown("True 1"));
         Host.Press(Find("False 1")); // held while checked
         Assert.False(tf.falseButtons[1].isSelected);
-        Toggle(gm.checkButton, () => gm.Check());
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.checkButton, () => gm.Check());
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Same(tf.falseButtons[1].correct, Shown("False 1"));
-        Toggle(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Same(tf.trueButtons[1].selected, Shown("True 1"));
         Assert.Empty(Debug.exceptions);
     }
@@ -206,10 +205,10 @@ public class TaskTests
         Host.Press(Find("Write_button1"));
         Assert.False(write.answer1.activeSelf);
         Host.Press(Find("Write_button2"));
-        Toggle(gm.showAllButton, () => { gm.ShowAll(); write.Show(); }); // the scene wires the toggle to the papers
+        Host.Click(gm.showAllButton, () => { gm.ShowAll(); write.Show(); }); // the scene wires the toggle to the papers
         Assert.True(write.answer1.activeSelf && write.answer2.activeSelf);
         Assert.False(Find("Write_button1").GetComponent<Image>().raycastTarget);
-        Toggle(gm.showAllButton, () => { gm.ShowAll(); write.HideIfWasNotSelected(); });
+        Host.Click(gm.showAllButton, () => { gm.ShowAll(); write.HideIfWasNotSelected(); });
         Assert.False(write.answer1.activeSelf);
         Assert.True(write.answer2.activeSelf);
         Assert.True(Find("Write_button1").GetComponent<Image>().raycastTarget);
