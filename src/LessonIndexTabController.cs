@@ -10,17 +10,13 @@ public class LessonIndexTabController : MonoBehaviour, IInteractiveModuleLogic
     public enum Module { Stars, Birthday, Christmas, Easter, WhatsNext }
 
     public MyTabButton[] tabs;
-    /// <summary>The open tab; 0 when the reader came from elsewhere.</summary>
-    public int newSelectedTab;
+    /// <summary>The selected tab, which BookNavigation reads to keep it across editions.</summary>
+    public int newSelectedTab => Array.FindIndex(tabs, t => t.isSelected);
 
     public void Start()
     {
         int tab = BookNavigation.lessonIndexOfLastTask;
-        if (tab >= 0 && tab < tabs.Length)
-        {
-            tabs[tab].TabPressed();
-            newSelectedTab = tab;
-        }
+        if (tab >= 0 && tab < tabs.Length) tabs[tab].TabPressed();
     }
 
     public Modules ReturnModuleType()

@@ -36,11 +36,19 @@ namespace UnityEngine.EventSystems
     /// <summary>Host side: delivers pointer events to the first object, from the target up its parents, that handles them, as the event system would.</summary>
     public static class Pointer
     {
-        /// <summary>The handlers on the first object, from the target up its parents, that has any; none when the target's graphic takes no raycasts.</summary>
-        static T[] Handlers<T>(GameObject target) where T : class
+        /// <summary>Whether a raycast reaches the target: its graphic takes raycasts and no canvas group above it blocks them.</summary>
+        public static bool Reaches(GameObject target)
         {
             var graphic = target.GetComponent<UI.Graphic>();
-            if (graphic != null && !graphic.raycastTarget) return new T[0];
+            for (var t = target.transform; t != null; t = t.parent)
+                if (t.GetComponent<CanvasGroup>() is CanvasGroup g && !g.blocksRaycasts) return false;
+            return graphic == null || graphic.raycastTarget;
+        }
+
+        /// <summary>The handlers on the first object, from the target up its parents, that has any; none when no raycast reaches the target.</summary>
+        static T[] Handlers<T>(GameObject target) where T : class
+        {
+            if (!Reaches(target)) return new T[0];
             for (var t = target.transform; t != null; t = t.parent)
             {
                 var found = t.gameObject.GetComponents<T>().Where(c => !(c is Behaviour b) || b.enabled).ToArray();

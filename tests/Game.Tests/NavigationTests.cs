@@ -18,6 +18,9 @@ public class NavigationTests
         Host.WaitForPage(gm);
         var lessonIndex = gm.pageManager;
         Assert.Null(lessonIndex); // the main menu has no page manager
+        Assert.Equal(0, gm.navigationCanvasGroup.alpha); // the toolbar is hidden and takes no clicks
+        Host.Click(gm.homeButton, gm.NavigateHome);
+        Assert.Equal(Host.MainMenu, BookNavigation.LoadedModulePath);
         Host.OpenLesson1();
         Host.WaitForPage(gm);
         var oldPage = gm.pageManager;
@@ -95,6 +98,13 @@ public class NavigationTests
         var tabs = Pages.Find<LessonIndexTabController>();
         Assert.Equal((int)LessonIndexTabController.Module.Birthday, tabs.newSelectedTab);
         Assert.True(tabs.tabs[1].isSelected);
+        Pointer.Down(tabs.tabs[4].gameObject); // the WhatsNext tab is kept in the Workbook edition
+        gm.LoadTheOtherBookTypeScene(true);
+        Host.WaitForPage(gm);
+        Assert.Equal(Pages.WorkbookIndex, BookNavigation.LoadedModulePath);
+        Assert.True(Pages.Find<LessonIndexTabController>().tabs[4].isSelected);
+        gm.LoadTheOtherBookTypeScene(true);
+        Host.WaitForPage(gm);
         gm.GoUp(); // from a lesson index to the main menu
         Host.WaitForPage(gm);
         Assert.Equal(Host.MainMenu, BookNavigation.LoadedModulePath);
@@ -144,6 +154,7 @@ public class NavigationTests
     {
         var gm = Pages.StartOn(Host.Reviews);
         Assert.True(BookNavigation.isReviewMode); // ActivateReviewMode on the review list
+        Assert.False(IsOn(gm.goUpButton)); // nothing above it
         gm.LoadSceneByPath(Pages.Review1);
         Host.WaitForPage(gm);
         gm.GoUp();
@@ -185,6 +196,8 @@ public class NavigationTests
         Assert.True(before == null);
         Assert.Equal(Host.Page4, gm.pageManager.gameObject.scene.path);
         Assert.True(IsOn(gm.resetButton));
+        Assert.True(gm.resetButton.GetComponent<MyUIButton>().myButton.activeSelf); // its image is still there
+        Assert.Equal(1, gm.resetButton.GetComponent<MyUIButton>().myButton.transform.localScale.x);
         Assert.Empty(Debug.exceptions);
     }
 

@@ -4,6 +4,7 @@ using Object = UnityEngine.Object;
 /// <summary>Pages only the tests visit, appended to the example's build list.</summary>
 public static class Pages
 {
+    public const string WorkbookIndex = "Assets/Scenes/JA/Workbook/Lesson 1 - Hello.unity";
     public const string WorkbookPage4 = "Assets/Scenes/JA/Workbook/Lesson 1 - Hello/Page 4.unity";
     public const string WGPage4 = "Assets/Scenes/JA/W&G/Lesson 1 - Hello/Page 4.unity";
     public const string StarterPage = "Assets/Scenes/JA/Starter/Lesson 1 - Hello/Page 4.unity";
@@ -11,6 +12,7 @@ public static class Pages
     public const string LinksPage = "Assets/Scenes/JA/Coursebook/Lesson 2 - Colours/Page 8.unity";
 
     public static GameMaster Start() => Host.Start(
+        (WorkbookIndex, () => Host.Page(WorkbookIndex, Modules.LessonIndex, false)),
         (WorkbookPage4, () => Host.Page(WorkbookPage4, Modules.NoneSelected, true)),
         (WGPage4, () => Host.Page(WGPage4, Modules.NoneSelected, true)),
         (StarterPage, () => Host.Page(StarterPage, Modules.NoneSelected, true)),

@@ -64,8 +64,10 @@ public class ToolbarTests
         var gm = Pages.StartOn(Host.Page4);
         var timer = gm.TimerCanvas.GetComponent<Timer>();
         var socket = (RectTransform)gm.timerButton.transform.parent;
-        gm.ToggleTimer();
+        Host.Click(gm.timerButton, gm.ToggleTimer);
         Assert.True(gm.TimerCanvas.enabled);
+        Host.Run(1);
+        Assert.True(IsOn(gm.timerButton)); // it takes input again after its bounce
         Assert.True(gm.TimerCanvas.GetComponent<CanvasGroup>().blocksRaycasts);
         gm.ToggleTimer();
         Assert.False(gm.TimerCanvas.enabled);
