@@ -16,15 +16,13 @@ public class ActivateThePeekComponentOnClick: MonoBehaviour,IPointerDownHandler
         GameMaster thisgm = GameObject.FindGameObjectWithTag("GameMaster").GetComponent<GameMaster>();
         WhiteboardInteraction thiswi = thisgm.GetComponent<WhiteboardInteraction>();
 
-        // Painting only starts when no other window is open. A second press while a window is open
-        // does nothing beyond the selection above.
-        if (thisgm.VisibleWindow == VisibleWindows.None)
+        // Painting only starts when no other window is open, only the page (Module). A press while
+        // another window is open does nothing beyond the selection above.
+        if (thisgm.VisibleWindow == VisibleWindows.Module)
         {
             thisgm.VisibleWindow = VisibleWindows.Painting;
             thisgm.ChangeToGrabbed();
-            // This looks for DeactivatePeekANDHidePanels on this object itself, not on the
-            // grandparent.
-            GetComponent<DeactivatePeekANDHidePanels>().SelectedItem();
+            transform.parent.parent.GetComponent<DeactivatePeekANDHidePanels>().SelectedItem();
             thiswi.ActivateTheDrawingAreas();
         }
 

@@ -47,6 +47,12 @@ namespace FreeDraw
         public Color markerColour = new Color(1, 0.92f, 0.016f, 0.5f);
         public int markerWidth = 12;
         public int eraserWidth = 24;
+        // The option panels' buttons: a swatch gives its colour (the marker keeps its see-through alpha), a size button its width.
+        public void SetPenColour(Image swatch) { penColour = swatch.color; }
+        public void SetMarkerColour(Image swatch) { markerColour = new Color(swatch.color.r, swatch.color.g, swatch.color.b, markerColour.a); }
+        public void SetPenWidth(int width) { penWidth = width; }
+        public void SetMarkerWidth(int width) { markerWidth = width; }
+        public void SetEraserWidth(int width) { eraserWidth = width; }
 
         private RawImage strokeImage;
         private Vector2 lastPixel;

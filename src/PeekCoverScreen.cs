@@ -15,16 +15,17 @@ public class PeekCoverScreen : MonoBehaviour
         // In the panel's own space: the area's edges, and the panel's edges.
         float left = area.xMin - origin.x, right = area.xMax - origin.x, bottom = area.yMin - origin.y, top = area.yMax - origin.y;
         Transform covers = transform.GetChild(0);
-        Place(covers.GetChild(0), left, bottom, own.xMin, top);
-        Place(covers.GetChild(1), own.xMax, bottom, right, top);
-        Place(covers.GetChild(2), own.xMin, own.yMax, own.xMax, top);
-        Place(covers.GetChild(3), own.xMin, bottom, own.xMax, own.yMin);
+        Place(panel, covers.GetChild(0), left, bottom, own.xMin, top);
+        Place(panel, covers.GetChild(1), own.xMax, bottom, right, top);
+        Place(panel, covers.GetChild(2), own.xMin, own.yMax, own.xMax, top);
+        Place(panel, covers.GetChild(3), own.xMin, bottom, own.xMax, own.yMin);
     }
 
-    private static void Place(Transform cover, float xMin, float yMin, float xMax, float yMax)
+    /// <summary>Fits a cover to a rectangle given in the panel's space, wherever the covers' holder sits.</summary>
+    private static void Place(RectTransform panel, Transform cover, float xMin, float yMin, float xMax, float yMax)
     {
         RectTransform rect = (RectTransform)cover;
         rect.sizeDelta = new Vector2(Mathf.Max(0, xMax - xMin), Mathf.Max(0, yMax - yMin));
-        rect.localPosition = new Vector3(xMin + rect.pivot.x * rect.sizeDelta.x, yMin + rect.pivot.y * rect.sizeDelta.y, 0);
+        rect.position = panel.TransformPoint(new Vector3(xMin + rect.pivot.x * rect.sizeDelta.x, yMin + rect.pivot.y * rect.sizeDelta.y, 0));
     }
 }

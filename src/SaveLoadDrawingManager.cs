@@ -21,8 +21,10 @@ public class SaveLoadDrawingManager : MonoBehaviour
         saveDialog.SetActive(true);
     }
 
+    /// <summary>Saves under the typed name; with no name the dialog stays open, since an empty name is the folder of every saved book.</summary>
     public void SaveConfirmed()
     {
+        if (string.IsNullOrWhiteSpace(fileNameInput.text)) return;
         saveDialog.SetActive(false);
         whiteboardInteraction.gameMaster.LoadingPageComplete = false;
         whiteboardInteraction.StartCoroutine(whiteboardInteraction.StorePageToXMLAndThenSave(true, fileNameInput.text));

@@ -1588,7 +1588,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                     tempTextPanel.anchoredPosition = tempTextPanelRectTransform.anchoredPosition;
                     tempTextPanel.sizeDelta = tempTextPanelRectTransform.sizeDelta;
                     tempTextPanel.BackGroundColor = tempTextPanelRectTransform.GetComponent<Image>().color;
-                    var tempTMProEditText = tempTextPanelRectTransform.GetChild(0).GetComponent<TMP_Text>();
+                    var tempTMProEditText = tempTextPanelRectTransform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
                     tempTextPanel.FontColor = tempTMProEditText.color;
                     tempTextPanel.fontsize = ((int)tempTMProEditText.fontSize);
                     tempTextPanel.fontStyle = tempTMProEditText.fontStyle;
@@ -1685,7 +1685,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                 tempTextPanel.anchoredPosition = tempTextPanelRectTransform.anchoredPosition;
                 tempTextPanel.sizeDelta = tempTextPanelRectTransform.sizeDelta;
                 tempTextPanel.BackGroundColor = tempTextPanelRectTransform.GetComponent<Image>().color;
-                var tempTMProEditText = tempTextPanelRectTransform.GetChild(0).GetComponent<TMP_Text>();
+                var tempTMProEditText = tempTextPanelRectTransform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
                 tempTextPanel.FontColor = tempTMProEditText.color;
                 tempTextPanel.fontsize = ((int)tempTMProEditText.fontSize);
                 tempTextPanel.fontStyle = tempTMProEditText.fontStyle;

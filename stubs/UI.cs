@@ -50,6 +50,13 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
+    /// <summary>A click runs what the scene wired to onClick.</summary>
+    public class Button : Selectable, EventSystems.IPointerClickHandler
+    {
+        public Events.UnityEvent onClick = new Events.UnityEvent();
+        public void OnPointerClick(EventSystems.PointerEventData eventData) { if (interactable) onClick.Invoke(); }
+    }
+
     public class Slider : Selectable
     {
         public float minValue = 0, maxValue = 1;

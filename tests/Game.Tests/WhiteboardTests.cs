@@ -54,8 +54,11 @@ public class WhiteboardTests
         wi.DrawButtonPressed(1);
         Assert.True(wi.SecondaryPanels[0].gameObject.activeSelf); // the pen's options
         Assert.Equal(VisibleWindows.Painting, gm.VisibleWindow);
+        Pointer.Click(wi.SecondaryPanels[0].transform.GetChild(1).gameObject); // its swatches black, red, blue, then sizes 3, 6, 12
+        Pointer.Click(Host.Find("Size 12"));
         Drag(area, new Vector2(-100, 0), new Vector2(100, 0));
-        Assert.Equal(new Color32(0, 0, 0, 255), Pixel(drawable.scrollableTexture, 0, 0));
+        Assert.Equal(new Color32(255, 0, 0, 255), Pixel(drawable.scrollableTexture, 0, 0));
+        Assert.Equal(255, Pixel(drawable.scrollableTexture, 0, 5).a); // 12 wide
         Assert.Equal(0, Pixel(drawable.scrollableTexture, 0, 50).a);
         Assert.Equal(1, drawable.stepsTaken_main);
         Assert.True(drawable.undoButton.raycastTarget);
@@ -126,16 +129,21 @@ public class WhiteboardTests
         var left = (RectTransform)covers.GetChild(0);
         Assert.Equal(900, left.sizeDelta.x, 2); // from the area's left edge (-800) to the panel (100)
         Assert.Equal(1200, left.sizeDelta.y, 2);
+        Near(area.transform.TransformPoint(new Vector3(-350, 0)), left.position);
         var below = (RectTransform)covers.GetChild(3);
         Assert.Equal(new Vector2(200, 600 + 100 - 100), below.sizeDelta); // from the area's bottom (-600) to the panel's (0)
+        Near(area.transform.TransformPoint(new Vector3(200, -300)), below.position);
         wi.DrawButtonPressed(7); // a new peek panel replaces the old one
         Engine.Step(Host.Frame);
         Assert.True(peek == null);
         Pointer.Down(area);
         peek = wi.SelectedPeekPanel;
         peek.GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
-        Pointer.Down(peek.transform.GetChild(0).GetChild(1).gameObject); // a press on its cover selects it again
+        wi.MouseIconPressed();
+        Host.WaitForPage(gm);
+        Pointer.Down(peek.transform.GetChild(0).GetChild(1).gameObject); // a press on its cover selects it again and starts painting
         Assert.True(peek.transform.GetChild(3).gameObject.activeSelf);
+        Assert.Equal(VisibleWindows.Painting, gm.VisibleWindow);
 
         wi.DrawButtonPressed(8);
         Input.mousePosition = area.transform.TransformPoint(new Vector2(-500, -300));
@@ -283,9 +291,13 @@ public class WhiteboardTests
         Host.Click(wi.NotePadButton.gameObject, wi.NotePadButtonPressed);
         wi.DrawButtonPressed(1);
         Drag(wi.notePadManager.notePadRawImage.gameObject, new Vector2(0, -100), new Vector2(0, 100));
+        wi.DrawButtonPressed(3);
+        Pointer.Down(wi.notePadManager.notePadRawImage.gameObject);
+        wi.SelectedTextPanel.transform.GetChild(1).GetComponent<TMP_InputField>().text = "Feed at noon"; // still being typed
 
         wi.MouseIconPressed(); // the page is stored
         Host.WaitForPage(gm);
+        Assert.Equal("Feed at noon", wi.myXMLManager.bookData.listOfPageDrawing[0].notePadDrawing.listOfNotePadPages[0].listOfTextPanels[0].text);
         Assert.False(wi.NotePadCanvas.enabled);
         Assert.Equal(VisibleWindows.Module, gm.VisibleWindow);
         Assert.True(File.Exists(Path.Combine(folder, "TempSave", page4 + "-Scrollable.png")));
@@ -303,12 +315,22 @@ public class WhiteboardTests
         Assert.True(wi.notesIndicator.notesLight.activeSelf);
         Assert.Equal(255, Pixel(drawable.notePadTexture, 0, 50).a);
 
+        wi.DrawButtonPressed(3);
+        Input.mousePosition = area.transform.TransformPoint(new Vector2(300, 200));
+        Pointer.Down(gm.pageManager.DrawAreaScrolable);
+        wi.SelectedTextPanel.transform.GetChild(1).GetComponent<TMP_InputField>().text = "Giraffes"; // still being typed
         wi.SaveButtonPressed();
         var files = wi.saveLoadDrawingManager;
         Assert.True(files.saveDialog.activeSelf);
         files.fileNameInput.text = "Class A";
         files.SaveConfirmed();
         Host.WaitForPage(gm);
+        Assert.Contains(">Giraffes<", File.ReadAllText(Path.Combine(folder, "Saved Files", "Class A", "Class A.xml")));
+        files.SaveRequest();
+        files.fileNameInput.text = "";
+        files.SaveConfirmed(); // no name: nothing is saved, and nothing is lost
+        Host.Run(1);
+        Assert.True(files.saveDialog.activeSelf);
         Assert.True(File.Exists(Path.Combine(folder, "Saved Files", "Class A", "Class A.xml")));
         Assert.True(File.Exists(Path.Combine(folder, "Saved Files", "Class A", page4 + "-Scrollable.png")));
         Assert.True(wi.notesIndicator.notesLight.activeSelf);
@@ -323,7 +345,7 @@ public class WhiteboardTests
         wi.saveLoadDrawingManager.LoadConfirmed(0);
         Host.Run(1);
         Assert.Equal(255, Pixel(drawable.scrollableTexture, 0, 0).a);
-        Assert.Single(gm.pageManager.DrawAreaScrolable.GetComponentsInChildren<DraggableDrawingText>());
+        Assert.Equal(2, gm.pageManager.DrawAreaScrolable.GetComponentsInChildren<DraggableDrawingText>().Length);
         Assert.Equal(255, Pixel(drawable.notePadTexture, 0, 50).a);
         Assert.Empty(Debug.exceptions);
     }
