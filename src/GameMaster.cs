@@ -693,6 +693,7 @@ public class GameMaster : MonoBehaviour {
         SetPopUpCanvasesToUnloaded();
         if (moduleLinks) { DissableOrEnable_ShowMore_GrammarReference_Video(); }
         DissableOrEnableWordList();
+        DissableOrEnableWordSearch();
     }
 
 
@@ -1244,6 +1245,8 @@ public class GameMaster : MonoBehaviour {
     private void SetPopUpCanvasesToUnloaded() {
         for (int i = 0; i < isCanvasLoaded.Count; i++) {
             isCanvasLoaded[i] = false;
+            isCanvasOpen[i] = false;
+            InteractionButtons[i + 8].GetComponent<MyUIToggle>().SillentyUntoggle();
             PopUpCanvases[i].enabled = false;
             CanvasGroups[i].enabled = false;
         }
@@ -1373,12 +1376,12 @@ public class GameMaster : MonoBehaviour {
     }
 
     private void DissableOrEnable_ShowMore_GrammarReference_Video() {
-        if (moduleLinks.ReturnShowMore_Image() == null) {
+        if (moduleLinks.ReturnShowMore_Image().Count == 0) {
             showMoreButton.GetComponent<IInteractiveButton>().TurnOffButton();
         } else {
             showMoreButton.GetComponent<IInteractiveButton>().TurnOnButton();
         }
-        if (moduleLinks.ReturnGrammarReference_Image(true) == null) {
+        if (moduleLinks.ReturnGrammarReference_Image(true).Count == 0) {
             grammarReferenceButton.GetComponent<IInteractiveButton>().TurnOffButton();
         } else {
             grammarReferenceButton.GetComponent<IInteractiveButton>().TurnOnButton();

@@ -14,7 +14,7 @@ public static class Pages
     public static GameMaster Start() => Host.Start(
         (WorkbookIndex, () => Host.Page(WorkbookIndex, Modules.LessonIndex, false)),
         (WorkbookPage4, () => Host.Page(WorkbookPage4, Modules.NoneSelected, true)),
-        (WGPage4, () => Host.Page(WGPage4, Modules.NoneSelected, true)),
+        (WGPage4, () => Host.Page(WGPage4, Modules.NoneSelected, true).ModuleOfTask.GetComponent<ShowMoreGrammarReferenceVideoLinks>().disableWordList = true),
         (StarterPage, () => Host.Page(StarterPage, Modules.NoneSelected, true)),
         (Review1, () => Host.Page(Review1, Modules.NoneSelected, true)),
         (LinksPage, () => Links(Host.Page(LinksPage, Modules.NoneSelected, true, Host.Clip("Page 8 track", 30)))));

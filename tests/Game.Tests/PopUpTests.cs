@@ -54,11 +54,17 @@ public class PopUpTests
 
         Toggle(gm, 0); // opened again on the same page: the same content
         Assert.Same(firstPicture, pictures.GetChild(0));
-        Toggle(gm, 0);
-        gm.LoadSceneByPath(Host.Page4);
+        gm.LoadSceneByPath(Host.Page4); // left open: the new page starts with every pop-up closed
         Host.WaitForPage(gm);
         Assert.All(gm.isCanvasLoaded, loaded => Assert.False(loaded));
-        Assert.False(gm.showVideoButton.GetComponent<IInteractiveButton>().isActive()); // this page has no video
+        Assert.All(gm.isCanvasOpen, open => Assert.False(open));
+        Assert.False(gm.showMoreButton.GetComponent<MyUIToggle>().isToggleOn());
+        foreach (var nothingHere in new[] { gm.showMoreButton, gm.grammarReferenceButton, gm.showVideoButton }) // this page has none
+            Assert.False(nothingHere.GetComponent<IInteractiveButton>().isActive());
+        Assert.True(gm.wordSearchButton.GetComponent<IInteractiveButton>().isActive());
+        gm.LoadSceneByPath(Pages.WGPage4); // its page turns the word list off
+        Host.WaitForPage(gm);
+        Assert.False(gm.wordSearchButton.GetComponent<IInteractiveButton>().isActive());
         Assert.Empty(Debug.exceptions);
     }
 
