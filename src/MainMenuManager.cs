@@ -73,6 +73,7 @@ public class MainMenuManager : MonoBehaviour
                 this.eyesController.gameObject.transform.localPosition = new Vector3(0, myCamera.GetComponent<Camera>().orthographicSize, 20);
                 break;
             case ScreenState.video:
+                this.drone.GetComponent<DroneVideoActions>().CancelMovement();
                 this.drone.transform.localPosition = new Vector3(14, this.screenHeight * 1.4f, 0);
                 this.eyesController.gameObject.transform.localPosition = new Vector3(this.eyesController.gameObject.transform.localPosition.x, myCamera.GetComponent<Camera>().orthographicSize, 20);
                 break;
@@ -357,6 +358,7 @@ public class MainMenuManager : MonoBehaviour
         this.Level2.SetActive(true);
         this.Level3.SetActive(true);
         this.drone.SetActive(true);
+        this.drone.GetComponent<DroneVideoActions>().myDroneState = DroneStates.flyToHoveringPoint;
         // The lock is released at the start, while the camera is still moving back.
         lockAllControls = false;
         yield return new WaitForSeconds(7);

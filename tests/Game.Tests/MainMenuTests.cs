@@ -78,6 +78,7 @@ public class MainMenuTests
         Assert.False(menu.lockAllControls);
         Assert.True(menu.insideTentButtonsAnimator.enabled);
         Assert.Equal(ScreenState.main, menu.myScreenState);
+        var walkedOut = GameObject.Find("Starter sign").transform.position;
 
         gm.LoadSceneByPath(Host.Page4); // a task sets goStraightToTent
         Host.WaitForPage(gm);
@@ -94,6 +95,12 @@ public class MainMenuTests
         Assert.Equal(new Vector3(-5.3f, 1.36f, 0), grid.GetChild(0).localPosition);
         Assert.Equal(new Vector3(0, -0.44f, 0), grid.GetChild(4).localPosition);
         Assert.Equal(new Vector3(5.3f, -2.44f, 0), grid.GetChild(8).localPosition);
+        menu.GoOutsideOfTent(); // the same view as after walking out
+        Host.Run(2.5f);
+        Assert.Equal(walkedOut, GameObject.Find("Starter sign").transform.position);
+        Assert.Equal(Vector3.one, GameObject.Find("Starter sign").transform.lossyScale);
+        Assert.Equal(Vector3.one, menu.MainMenuEnviroment.transform.localScale);
+        Assert.Equal(new Vector3(0, -4.37f), menu.MainMenuEnviroment.transform.position);
         Assert.Empty(Debug.exceptions);
     }
 
@@ -111,6 +118,8 @@ public class MainMenuTests
         Assert.Equal(-19.1f, menu.Level1.transform.position.x, 2);
         Assert.False(menu.eyesController.gameObject.activeSelf);
         Assert.False(menu.lockAllControls);
+        Screen.height = 1081; Host.Run(0.1f); Screen.height = 1080; Host.Run(3); // a resize keeps the drone out of the view
+        Assert.Equal(new Vector3(14, 10.8f * 1.4f, 0), menu.drone.transform.localPosition);
 
         menu.videoManager.PlayVideo(UnityEngine.Video.VideoClip.Create("Song", 300, 30));
         var speeds = labels.GetComponentInChildren<ManagerForSpeedButtons>();
@@ -140,6 +149,9 @@ public class MainMenuTests
         Assert.Equal(ground, camera.position.y, 2);
         Assert.False(menu.CelebrationsEnviroment.gameObject.activeSelf);
         Assert.Same(camera, menu.eyesController.transform.parent);
+        float droneY = menu.drone.transform.position.y;
+        Host.Run(1);
+        Assert.NotEqual(droneY, menu.drone.transform.position.y); // the drone flies again
 
         menu.StartCoroutine(menu.TurnDayToNight());
         Host.Run(1.5f);
