@@ -62,17 +62,20 @@ public class ColorInLogic : MonoBehaviour, IInteractiveModuleLogic {
   public bool Check(bool isCheckPressed,bool playSound){
     Debug.Log("isCheckPressed="+isCheckPressed+ "playSound="+playSound+ "isCheckPressed="+isCheckPressed);
     bool gameObjectsAreTheSame = true;
-    // A SpecialColorCheck component replaces the per-colour comparison entirely, and this path
-    // always returns false.
+    // A SpecialColorCheck component replaces the per-colour comparison entirely; all right
+    // celebrates as the per-colour check does.
     if (specialColorCheck){
       if (isCheckPressed){
         gameObjectsAreTheSame = specialColorCheck.MassCheck(isCheckPressed,playSound);
         Debug.Log(gameObjectsAreTheSame);
+        if (gameObjectsAreTheSame && playSound){
+          Celebrate();
+        }
       }
       else{
         specialColorCheck.MassCheckUncheck();
       }
-      return false;
+      return gameObjectsAreTheSame;
     }
     else{
       if (isCheckPressed){

@@ -17,6 +17,8 @@ public class ColoredObjectUI : MonoBehaviour, IPointerDownHandler
     public void OnPointerDown(PointerEventData eventData)
     {
         if (!CursorControllerStatic.isCursorBrush) { return; }
-        GetComponent<Image>().color = FindObjectOfType<ColorInLogic>().RequestingSelectedColor(id);
+        ColorInLogic logic = FindObjectOfType<ColorInLogic>();
+        // Only a checked task keeps each area's colour by its ID; free colouring just takes the colour.
+        GetComponent<Image>().color = logic.CheckColor || logic.specialColorCheck ? logic.RequestingSelectedColor(id) : logic.RequestingSelectedColor();
     }
 }

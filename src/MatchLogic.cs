@@ -44,6 +44,7 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
         receiver.linkedID = sender.ID;
         sender.soloCheckButton.gameObject.SetActive(true);
         sender.soloCheckButton.ChangeToCheckBlue();
+        sender.soloCheckButton.isSelected = false; // a new link is not checked yet
     }
 
     /// <summary>A copy of the line prefab stretched from one point to the other.</summary>
@@ -89,9 +90,9 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
         bool allRight = true;
         foreach (MatchDot sender in Senders)
         {
+            allRight &= sender.linkedID == sender.ID; // an unlinked pair is not right
             if (sender.linkedID == -1) { continue; }
             if (sender.soloCheckButton.isSelected != isCheckPressed) { sender.SoloCheckPressed1(false); }
-            allRight &= sender.linkedID == sender.ID;
         }
         if (isCheckPressed && playSound) { if (allRight) { PlayCorrect(); } else { PlayWrong(); } }
         return allRight;

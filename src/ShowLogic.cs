@@ -54,8 +54,8 @@ public class ShowLogic : MonoBehaviour, IInteractiveModuleLogic
     }
 
     /// <summary>
-    /// Hides items from stepMade on, then every item that has a button; showButtons must not
-    /// outnumber ItemsToShow.
+    /// Hides items from stepMade on, then the item of every button, found by the button's ID,
+    /// which must be an index of ItemsToShow.
     /// </summary>
     public void ReInstatePlayerSelections()
     {
@@ -67,7 +67,7 @@ public class ShowLogic : MonoBehaviour, IInteractiveModuleLogic
         for (int i = 0; i < showButtons.Count; i++)
         {
             showButtons[i].ChangeToBlue();
-            ItemsToShow[i].SetActive(false);
+            ItemsToShow[showButtons[i].ID].SetActive(false);
 
         }
     }

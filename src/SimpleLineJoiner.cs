@@ -18,6 +18,7 @@ public class SimpleLineJoiner : MonoBehaviour, IInteractiveModuleLogic
     private SimpleDotLink pendingDot;
     private readonly Dictionary<SimpleDotLink, SimpleDotLink> links = new Dictionary<SimpleDotLink, SimpleDotLink>();
     private Dictionary<SimpleDotLink, SimpleDotLink> childsLinks;
+    private GameMaster gameMaster;
 
     public void PointClicked(GameObject dotObject)
     {
@@ -29,6 +30,7 @@ public class SimpleLineJoiner : MonoBehaviour, IInteractiveModuleLogic
         }
         Join(dot.isGroupA ? dot : pendingDot, dot.isGroupA ? pendingDot : dot);
         pendingDot = null;
+        gameMaster.checkButton.GetComponent<MyUIToggle>().TurnOnButton();
     }
 
     private void Join(SimpleDotLink a, SimpleDotLink b)
@@ -74,7 +76,7 @@ public class SimpleLineJoiner : MonoBehaviour, IInteractiveModuleLogic
         foreach (KeyValuePair<SimpleDotLink, SimpleDotLink> link in childsLinks) { Join(link.Key, link.Value); }
     }
 
-    public void PassGameMaster(GameMaster theGameMaster) { }
+    public void PassGameMaster(GameMaster theGameMaster) { gameMaster = theGameMaster; }
     public bool hasShowAll() { return true; }
     public bool ShouldCheckReActivate() { return links.Count > 0; }
     public Modules ReturnModuleType() { return Modules.ShowLogic; }

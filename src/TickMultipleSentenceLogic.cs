@@ -24,7 +24,7 @@ public class TickMultipleSentenceLogic : MonoBehaviour, IInteractiveModuleLogic
     public void ReInstatePlayerSelections() { groups.ForEach(group => group.ReInstatePlayerSelections()); }
     public void PassGameMaster(GameMaster theGameMaster) { gameMaster = theGameMaster; }
     public bool hasShowAll() { return true; }
-    public bool ShouldCheckReActivate() { return true; }
+    public bool ShouldCheckReActivate() { return groups.Exists(group => group.buttons.Exists(button => button.isSelected)); }
     public Modules ReturnModuleType() { return Modules.ShowLogic; }
     public void TasksToStopWhenSceneUnloads() { }
     public void StartCelebration() { }

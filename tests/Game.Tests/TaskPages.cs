@@ -10,11 +10,13 @@ public static class TaskPages
     const string Folder = "Assets/Scenes/JA/Coursebook/Lesson 4 - Toys/";
     public const string Colouring = Folder + "Page 14.unity", CrossOff = Folder + "Page 15.unity", Tiles = Folder + "Page 16.unity",
         Matching = Folder + "Page 17.unity", Lines = Folder + "Page 18.unity", TickOne = Folder + "Page 19.unity", TickMany = Folder + "Page 20.unity",
-        TrueOrFalse = Folder + "Page 21.unity", Writing = Folder + "Page 22.unity", Reveal = Folder + "Page 23.unity";
+        TrueOrFalse = Folder + "Page 21.unity", Writing = Folder + "Page 22.unity", Reveal = Folder + "Page 23.unity",
+        FreeColouring = Folder + "Page 24.unity", SpecialColouring = Folder + "Page 25.unity";
 
     public static GameMaster StartOn(string path)
     {
-        var gm = Host.Start((Colouring, ColouringPage), (CrossOff, CrossOffPage), (Tiles, TilesPage), (Matching, MatchingPage), (Lines, LinesPage),
+        var gm = Host.Start((Colouring, ColouringPage(Colouring, true, false)), (FreeColouring, ColouringPage(FreeColouring, false, false)),
+            (SpecialColouring, ColouringPage(SpecialColouring, false, true)), (CrossOff, CrossOffPage), (Tiles, TilesPage), (Matching, MatchingPage), (Lines, LinesPage),
             (TickOne, TickOnePage), (TickMany, TickManyPage), (TrueOrFalse, TrueOrFalsePage), (Writing, WritingPage), (Reveal, RevealPage));
         Host.WaitForPage(gm);
         gm.LoadSceneByPath(path);
@@ -34,13 +36,17 @@ public static class TaskPages
         celebration.cheer = Host.Clip("cheer", 2);
     }
 
-    /// <summary>Three areas to paint red, green and blue, and a pot of each colour.</summary>
-    static void ColouringPage()
+    /// <summary>
+    /// Three areas to paint red, green and blue, a pot of each colour, a picture that is not for colouring, and the pointer and brush
+    /// buttons; checked colour by colour, by a SpecialColorCheck with a mark per area, or not at all.
+    /// </summary>
+    static Action ColouringPage(string path, bool checkColor, bool special) => () =>
     {
-        var module = Module(Colouring, typeof(ColorInLogic));
+        var module = Module(path, typeof(ColorInLogic));
         var logic = module.GetComponent<ColorInLogic>();
-        logic.CheckColor = true;
-        Sounds((right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
+        logic.CheckColor = checkColor;
+        var marks = special ? module.AddComponent<SpecialColorCheck>() : null;
+        Sounds((right, wrong) => { logic.Correct = right; logic.Wrong = wrong; if (special) { marks.Correct = right; marks.Wrong = wrong; } });
         Color[] colours = { Color.red, Color.green, Color.blue };
         for (int i = 0; i < 3; i++)
         {
@@ -48,13 +54,19 @@ public static class TaskPages
             logic.correctColorImages.Add(Image("Answer " + i, module.transform, colours[i]));
             var pot = Item<PaintPot>("Pot " + i, module.transform);
             pot.colorInLogic = logic; pot.GetComponent<Image>().color = colours[i];
+            if (special) { marks.areas.Add(logic.coloringObjects[i]); marks.rightColours.Add(colours[i]); marks.marks.Add(Image("Mark " + i, module.transform, Color.white)); }
         }
+        if (special) { marks.tick = Host.Picture("tick"); marks.cross = Host.Picture("cross"); }
+        logic.ImagesToDissableWhileColouring.Add(Image("Picture", module.transform, Color.white));
         var buttons = module.AddComponent<InTaskCursorController>();
-        buttons.pointerButton = Host.Add<Image>("Pointer button", module.transform); buttons.brushButton = Host.Add<Image>("Brush button", module.transform);
+        buttons.pointerButton = Item<Button>("Pointer button", module.transform).GetComponent<Image>();
+        buttons.brushButton = Item<Button>("Brush button", module.transform).GetComponent<Image>();
+        buttons.pointerButton.GetComponent<Button>().onClick.AddListener(buttons.PointerButtonPressed);
+        buttons.brushButton.GetComponent<Button>().onClick.AddListener(buttons.BrushButtonPressed);
         buttons.selectedSprite = Host.Picture("selected"); buttons.normalSprite = Host.Picture("normal");
         logic.inTaskCursorController = buttons;
         Celebration(module);
-    }
+    };
 
     static void CrossOffPage()
     {
@@ -68,7 +80,7 @@ public static class TaskPages
         }
     }
 
-    /// <summary>Three tiles to press in order, each showing its item, and a pen that shows the first item alone.</summary>
+    /// <summary>Three tiles to press in order, each showing its item, and a pen that shows the last item alone.</summary>
     static void TilesPage()
     {
         var module = Module(Tiles, typeof(ShowLogic));
@@ -86,7 +98,7 @@ public static class TaskPages
             logic.ImagesToDisableWithCelebration[i] = Image("Face", tile.transform, Color.white);
         }
         var pen = Item<ShowItButton>("Pen", module.transform);
-        pen.showLogic = logic; pen.ID = 0; pen.BluePen = Host.Picture("blue pen"); pen.OrangePen = Host.Picture("orange pen");
+        pen.showLogic = logic; pen.ID = 2; pen.BluePen = Host.Picture("blue pen"); pen.OrangePen = Host.Picture("orange pen");
         logic.showButtons.Add(pen);
         Celebration(module);
     }
@@ -96,7 +108,7 @@ public static class TaskPages
     {
         var module = Module(Matching, typeof(MatchLogic));
         var logic = module.GetComponent<MatchLogic>();
-        Sounds((right, wrong) => { logic.Correct = right; logic.Wrong = wrong; });
+        logic.Correct = Host.Clip("right", 1); logic.Wrong = Host.Clip("wrong", 3);
         logic.linePrefab = Host.Add<Image>("Line", Host.Rect("Prefabs", module.transform)).gameObject;
         logic.linePrefab.transform.parent.gameObject.SetActive(false);
         logic.linesContainer = Host.Rect("Lines", module.transform);

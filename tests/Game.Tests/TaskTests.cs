@@ -25,6 +25,13 @@ public class TaskTests
         Host.Press(Area(0).gameObject);
         Assert.Equal(Color.red, Area(0).color);
         Assert.True(gm.checkButton.GetComponent<IInteractiveButton>().isActive());
+        Assert.False(Find("Picture").GetComponent<Image>().raycastTarget); // not for colouring while the brush is held
+        Pointer.Click(Find("Pointer button")); // the pointer back in the hand: the picture takes clicks again
+        Assert.False(CursorControllerStatic.isCursorBrush);
+        Assert.True(Find("Picture").GetComponent<Image>().raycastTarget);
+        Pointer.Click(Find("Brush button"));
+        Assert.True(CursorControllerStatic.isCursorBrush);
+        Assert.False(Find("Picture").GetComponent<Image>().raycastTarget);
         Host.Press(Find("Pot 1"));
         Host.Press(Area(1).gameObject);
         Host.Press(Area(2).gameObject); // green where blue belongs
@@ -52,6 +59,21 @@ public class TaskTests
         Host.Click(gm.showAllButton, gm.ShowAll); // released: the child's colours come back
         Assert.Equal(Color.red, Area(2).color);
         Assert.Equal(Color.green, Area(1).color);
+
+        gm.LoadSceneByPath(TaskPages.FreeColouring);
+        Host.WaitForPage(gm);
+        logic = Pages.Find<ColorInLogic>();
+        Host.Press(Find("Pot 2"));
+        Host.Press(Area(0).gameObject); // free colouring: any colour anywhere
+        Assert.Equal(Color.blue, Area(0).color);
+
+        gm.LoadSceneByPath(TaskPages.SpecialColouring);
+        Host.WaitForPage(gm);
+        logic = Pages.Find<ColorInLogic>();
+        for (int i = 0; i < 3; i++) { Host.Press(Find("Pot " + i)); Host.Press(Area(i).gameObject); }
+        Host.Click(gm.checkButton, () => gm.Check()); // a tick on every area, and the celebration
+        Assert.Same(logic.specialColorCheck.tick, Find("Mark 2").GetComponent<Image>().sprite);
+        Assert.True(logic.haveWeCelebrated);
         Assert.Empty(Debug.exceptions);
     }
 
@@ -76,6 +98,10 @@ public class TaskTests
         Host.Run(1);
         Assert.Equal(Color.white, Find("Tile 2").transform.GetChild(1).GetComponent<Image>().color);
         Host.Press(Find("Tile 1"));
+        Host.Click(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll); // released: the pupil's first stage stays
+        Assert.True(tiles.ItemsToShow[0].activeSelf);
+        Assert.False(tiles.ItemsToShow[2].activeSelf);
         Host.Press(Find("Tile 2"));
         Assert.True(tiles.ItemsToShow[0].activeSelf && tiles.ItemsToShow[1].activeSelf);
         Host.Press(Find("Tile 3"));
@@ -86,11 +112,17 @@ public class TaskTests
         Host.Click(gm.showAllButton, gm.ShowAll);
         Assert.Same(Find("Pen").GetComponent<ShowItButton>().BluePen, Find("Pen").GetComponent<Image>().sprite);
         Host.Press(Find("Pen")); // the pen shows its item alone
-        Assert.True(tiles.ItemsToShow[0].activeSelf);
+        Assert.True(tiles.ItemsToShow[2].activeSelf);
 
         gm.LoadSceneByPath(TaskPages.Matching);
         Host.WaitForPage(gm);
         var match = Pages.Find<MatchLogic>();
+        Host.Press(Find("Sender 0")); Host.Press(Find("Receiver 0"));
+        Host.Click(gm.checkButton, () => gm.Check()); // one right link of two: not done
+        Host.Run(2);
+        Assert.True(match.GetComponent<AudioSource>().isPlaying); // the wrong sound, the longer one
+        Host.Click(gm.checkButton, () => gm.Check());
+        Host.Run(0.4f);
         Host.Press(Find("Sender 0")); Host.Press(Find("Receiver 1"));
         Host.Run(0.4f);
         Host.Press(Find("Receiver 0")); Host.Press(Find("Sender 1"));
@@ -107,6 +139,9 @@ public class TaskTests
         Assert.Equal(1, match.Senders[0].linkedID);
         Host.Click(gm.checkButton, () => gm.Check());
         Assert.Equal(Color.red, match.Senders[1].lineConnected.GetComponent<Image>().color);
+        Host.Click(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll); // released while checked: the links come back with their marks
+        Assert.Equal(Color.red, match.Senders[1].lineConnected.GetComponent<Image>().color);
         Host.Click(gm.checkButton, () => gm.Check());
         Host.Run(0.4f);
         Host.Press(Find("Sender 0")); Host.Press(Find("Receiver 0"));
@@ -120,6 +155,7 @@ public class TaskTests
         Host.WaitForPage(gm);
         var lines = Pages.Find<SimpleLineJoiner>();
         Host.Press(Find("A 0")); Host.Press(Find("B 1"));
+        Assert.True(gm.checkButton.GetComponent<IInteractiveButton>().isActive()); // the first join turns Check on
         Host.Press(Find("B 0")); Host.Press(Find("A 1"));
         Host.Click(gm.checkButton, () => gm.Check());
         Assert.Equal(Color.red, Find("A 0").GetComponent<SimpleDotLink>().lineConnected.GetComponent<Image>().color);
@@ -161,6 +197,9 @@ public class TaskTests
         gm.LoadSceneByPath(TaskPages.TickMany);
         Host.WaitForPage(gm);
         var many = Pages.Find<TickMultipleSentencesComponent>();
+        Host.Click(gm.showAllButton, gm.ShowAll);
+        Host.Click(gm.showAllButton, gm.ShowAll); // nothing ticked: Check stays off
+        Assert.False(gm.checkButton.GetComponent<IInteractiveButton>().isActive());
         many.buttons[0].ButtonClicked(); many.buttons[1].ButtonClicked();
         Host.Click(gm.checkButton, () => gm.Check());
         Assert.Same(many.buttons[0].correct, Shown("Sentence 0"));
