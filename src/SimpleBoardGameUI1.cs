@@ -199,8 +199,8 @@ public class SimpleBoardGameUI1 : MonoBehaviour,ICreatePlayers
         int dotsOfJourney = 0; //the amount of dots to go thourgh with the pawn
 
         // Adds up the dots between positions, e.g. moving 2 with gaps of 3 and 4 passes 7 dots.
-        // This reads past the list when the move goes beyond its end.
-        for (int i = 0; i < amount; i++)
+        // A move beyond the last place ends there.
+        for (int i = 0; i < amount && pawnPosition[ActivePlayerIndex] + i < dotsToNextPosition.Count; i++)
         {
             dotsOfJourney += dotsToNextPosition[pawnPosition[ActivePlayerIndex] + i];
         }

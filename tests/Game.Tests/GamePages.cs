@@ -8,7 +8,7 @@ public static class GamePages
 {
     public const string Board3D = "Assets/Scenes/JA/Coursebook/Lesson 5 - Games/Page 24.unity";
     public const string SimpleBoard = "Assets/Scenes/JA/Coursebook/Lesson 5 - Games/Page 25.unity";
-    static readonly string[] Teams = { "Lions", "Tigers", "Bears" };
+    static readonly string[] Teams = { "Lions", "Tigers", "Bears", "Eagles" };
 
     public static GameMaster StartOn(string path)
     {
@@ -20,10 +20,10 @@ public static class GamePages
     }
 
     /// <summary>The avatars to choose the teams from, on the game's page.</summary>
-    static void TeamChoice(Transform parent, GameObject game)
+    static void TeamChoice(Transform parent, GameObject game, int maxTeams)
     {
         var selection = Host.Add<TeamSelection>("Team selection", parent);
-        selection.game = game;
+        selection.game = game; selection.maxTeams = maxTeams;
         foreach (var team in Teams) Host.Add<Image>(team, selection.transform).sprite = Host.Picture(team);
     }
 
@@ -70,7 +70,7 @@ public static class GamePages
         question.boardGameManager = game;
         panel.gameObject.SetActive(false);
         game.questionController = question;
-        TeamChoice(module.transform, game.gameObject);
+        TeamChoice(module.transform, game.gameObject, 3); // GeneratePlayers places one to three
     }
 
     /// <summary>
@@ -113,6 +113,6 @@ public static class GamePages
         var celebration = game.GetComponent<WinnerCelebration>();
         celebration.confetti = Host.Rect("Confetti", game.transform).gameObject; celebration.confetti.SetActive(false);
         celebration.cheer = Host.Clip("cheer", 2);
-        TeamChoice(module.transform, game.gameObject);
+        TeamChoice(module.transform, game.gameObject, 4);
     }
 }

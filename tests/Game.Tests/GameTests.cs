@@ -20,7 +20,12 @@ public class GameTests
         var gm = GamePages.StartOn(GamePages.Board3D);
         var game = Pages.Find<BoardGameManager>();
         var dice = game.diceRollScript;
-        ChooseTeams("Tigers", "Lions");
+        var selection = Pages.Find<TeamSelection>();
+        string[] four = { "Bears", "Eagles", "Tigers", "Lions" };
+        foreach (var team in four) selection.AvatarPressed(GameObject.Find(team).GetComponent<Image>()); // the game takes three: the fourth is refused
+        Assert.Equal(selection.notChosenColour, GameObject.Find("Lions").GetComponent<Image>().color);
+        foreach (var team in four.Take(2)) selection.AvatarPressed(GameObject.Find(team).GetComponent<Image>()); // the Bears and Eagles leave
+        ChooseTeams("Lions");
         Host.Run(5);
         Assert.Equal(2, game.Players.Count);
         Assert.Equal("Tigers", game.Players[0].name);
@@ -124,9 +129,9 @@ public class GameTests
         Host.Run(6);
         Assert.True(coin.gameObject.activeSelf && coin.transform.localScale.x > 0.9f);
 
-        game.pawnPosition[0] = 8; game.pawnsDotPosition[0] = 24; // near the end
+        game.pawnPosition[0] = 9; game.pawnsDotPosition[0] = 27; // on the last place but one
         Host.Press(coin.gameObject);
-        coin.result = 1; // heads: two places
+        coin.result = 1; // heads: two places, one past the end
         Host.Run(6);
         Assert.Equal(30, game.pawnsDotPosition[0]);
         Assert.True(game.GetComponent<WinnerCelebration>().confetti.activeSelf);
