@@ -4,7 +4,7 @@ public class ArrowPointingController : MonoBehaviour
 {
     
     /// <summary>
-    /// Read in Awake, but PlayAllPressed does nothing yet.
+    /// Read in Awake; PlayAllPressed plays the page's sound through it.
     /// </summary>
     private SAMaster master;
 
@@ -18,7 +18,7 @@ public class ArrowPointingController : MonoBehaviour
 
     public void PlayAllPressed ()
     {
-        
+        master.PlayMedia();
     }
 
 }

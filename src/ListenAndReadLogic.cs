@@ -42,7 +42,7 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic
 
     public float nextTime = 0f;
 
-    public int playAllSelectedIndex = 1;
+    public int playAllSelectedIndex = 0;
 
     public float lastAudioTime = 0;
 
@@ -203,11 +203,12 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic
 
         }
 
-        // playAllSelectedIndex takes the first marker after the start time. If no marker follows,
-        // it keeps its previous value.
+        // playAllSelectedIndex takes the first marker at or after the start time, so a paragraph
+        // that starts on its own marker is its own section. If no marker follows, it keeps its
+        // previous value.
         for (int i = 0; i < soundMarkers.Count; i++)
         {
-            if (soundMarkers[i] > startSeconds)
+            if (soundMarkers[i] >= startSeconds)
             {
                 playAllSelectedIndex = i;
                 break;

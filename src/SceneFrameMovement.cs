@@ -53,9 +53,10 @@ public class SceneFrameMovement : MonoBehaviour {
                 }
             }
 
-            // Unlike AnimateToGrey, this does not check SinglePlayButton for null, so every frame
-            // past the first needs one assigned.
-            filmFrameDetails[i].SinglePlayButton.gameObject.SetActive (false);
+            // A frame may be a picture only, with no SinglePlayButton, as AnimateToGrey allows.
+            if (filmFrameDetails[i].SinglePlayButton) {
+                filmFrameDetails[i].SinglePlayButton.gameObject.SetActive (false);
+            }
 
         }
 

@@ -19,10 +19,14 @@ public class SpecialGlowOctapusAndOranges : MonoBehaviour
     // Update is called once per frame
     public void Update()
     {
-        // Steps advance only while the track plays; a pause keeps the current glows, and counter
-        // never resets, so a replay shows none.
+        // Steps advance only while the track plays; a pause keeps the current glows. Before the
+        // first step's time the counter starts again, so each play from the start shows them.
         if(audioSource.isPlaying)
         {
+            if(audioSource.time < 31.9f)
+            {
+                counter = 0;
+            }
             // Each step needs both its time and the step before it, which keeps the fixed order.
             if(counter == 0 && audioSource.time > 31.9f)
             {

@@ -24,8 +24,8 @@ public static class ReadingPages
 
     /// <summary>
     /// A 12 s narration: an intro, then three sections between the markers 1, 4, 7 and 10 s. The first line holds sections
-    /// 0 and 1, the second, far down the text, section 2; two paragraph buttons play from just before 1 s to 4 s and from just before
-    /// 7 s to 10 s.
+    /// 0 and 1, the second, far down the text, section 2; two paragraph buttons play from just before 1 s to 4 s and from its
+    /// marker 7 s to 10 s.
     /// </summary>
     static void ListenAndReadPage()
     {
@@ -70,10 +70,10 @@ public static class ReadingPages
             return button;
         }
         Paragraph("Paragraph 1", 0.9f, 4);
-        Paragraph("Paragraph 3", 6.9f, 10).PositionHeightInPercentage = 1;
+        Paragraph("Paragraph 3", 7, 10).PositionHeightInPercentage = 1;
     }
 
-    /// <summary>A film strip of three frames, each telling its part with a clip and coloured text.</summary>
+    /// <summary>A film strip of four frames, each but the third (a picture only) telling its part with a clip and coloured text.</summary>
     static void KaraokePage()
     {
         var page = Host.Page(Karaoke, Modules.ListenAndRead, true, null, typeof(StoryKaraokeLogic));
@@ -88,8 +88,8 @@ public static class ReadingPages
         movement.audioSource = module.GetComponent<AudioSource>();
         movement.mycurve = AnimationCurve.Linear(0, 0, 1, 1);
         movement.scrollArea = strip;
-        movement.filmFrameDetails = new FilmFrameDetails[3];
-        for (int i = 0; i < 3; i++)
+        movement.filmFrameDetails = new FilmFrameDetails[4];
+        for (int i = 0; i < 4; i++)
         {
             var frame = movement.filmFrameDetails[i] = Host.Add<FilmFrameDetails>("Frame " + i, movement.transform);
             ((RectTransform)frame.transform).anchoredPosition = new Vector2(600 * i, 0);
@@ -97,6 +97,7 @@ public static class ReadingPages
             var bubble = Host.Add<Image>("Bubble", frame.transform);
             var said = Host.Text("Said", bubble.transform);
             frame.SpeachBubbles = new[] { bubble };
+            if (i != 2)
             {
                 var button = Host.Make("Play frame", frame.transform, typeof(RectTransform), typeof(PlayImageSound), typeof(BeginColoringTextOnclick)).GetComponent<PlayImageSound>();
                 Host.Add<Image>("Glow", button.transform);

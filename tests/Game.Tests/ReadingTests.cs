@@ -20,7 +20,9 @@ public class ReadingTests
         var content = (RectTransform)logic.contentContainer;
 
         Host.Click(gm.playButton, gm.PlayButtonPressed); // play all
-        Host.Run(2);
+        Host.Run(0.5f);
+        Assert.DoesNotContain("<color", first.myText.text); // the intro
+        Host.Run(1.5f);
         Assert.True(source.isPlaying);
         Assert.True(Coloured(first, "Hello, I am Tom."));
         Host.Run(3); // 5 s: the second section
@@ -61,9 +63,9 @@ public class ReadingTests
         Assert.InRange(source.time, 1.8f, 2.0f);
         Assert.True(Coloured(first, "Hello, I am Tom."));
         Assert.Same(paragraph1.Orange, paragraph1.GetComponent<Image>().sprite);
-        paragraph3.ParagraphButtonPressed(); // another paragraph switches
+        paragraph3.ParagraphButtonPressed(); // another paragraph switches; it starts on its own marker
         Host.Run(1);
-        Assert.InRange(source.time, 7.8f, 8.0f);
+        Assert.InRange(source.time, 7.9f, 8.1f);
         Assert.True(Coloured(second, "I like football."));
         Assert.Same(paragraph1.Blue, paragraph1.GetComponent<Image>().sprite);
         Assert.True(content.anchoredPosition.y > 300); // its place in the text
@@ -98,6 +100,8 @@ public class ReadingTests
         var source = strip.audioSource;
         var said = strip.filmFrameDetails[0].SpeachBubbles[0].GetComponentInChildren<TMP_Text>();
         Assert.Equal(1, strip.filmFrameDetails[1].Images[0].GetComponent<Coffee.UIEffects.UIEffect>().effectFactor); // the frames ahead are grey
+        Assert.Equal(1, strip.filmFrameDetails[3].Images[0].GetComponent<Coffee.UIEffects.UIEffect>().effectFactor); // after a picture-only frame too
+        Assert.False(strip.filmFrameDetails[3].SinglePlayButton.gameObject.activeSelf);
 
         story.PlayAllTracks();
         Assert.Same(story.stop, story.FAKEPLAYBUTTON.GetComponent<Image>().sprite);
@@ -126,10 +130,11 @@ public class ReadingTests
         Assert.Equal(1, strip.position);
         Assert.True(strip.filmFrameDetails[1].SinglePlayButton.gameObject.activeSelf);
         Assert.Equal(0, strip.filmFrameDetails[1].Images[0].GetComponent<Coffee.UIEffects.UIEffect>().effectFactor, 2);
+        strip.MoveOne(1); // the picture-only frame
         strip.MoveOne(1);
         strip.MoveOne(1); // past the last frame: nothing
         Host.Run(1.5f);
-        Assert.Equal(2, strip.position);
+        Assert.Equal(3, strip.position);
         Assert.True(strip.BackToTheStart());
         Host.Run(1.5f);
         Assert.Equal(0, strip.position);
@@ -167,7 +172,8 @@ public class ReadingTests
         var arrow = Pages.Find<ArrowPointingController>().ArrowC;
         var home = ((RectTransform)arrow.transform).anchoredPosition;
         var target = GameObject.Find("Octopus").transform;
-        Host.Click(gm.playButton, gm.PlayButtonPressed);
+        Pages.Find<ArrowPointingController>().PlayAllPressed(); // the page's sound plays
+        Assert.True(gm.soundManager.audioSource.isPlaying);
         arrow.GoToTarget(target);
         Host.Run(1.05f);
         Assert.True(Vector3.Distance(target.position, arrow.transform.position) < 1);
@@ -189,6 +195,12 @@ public class ReadingTests
         song.time = 41.5f;
         Host.Run(0.1f);
         Assert.True(glow.glowImages[0].enabled && glow.glowImages[3].enabled);
+        song.Stop();
+        song.Play(); // played again from the start: the glows show again
+        Host.Run(0.1f);
+        song.time = 32;
+        Host.Run(0.1f);
+        Assert.True(glow.glowImages[1].enabled);
 
         var toucan = Pages.Find<ToucanBird>();
         bool called = false;
