@@ -26,25 +26,24 @@ public static class CursorControllerStatic
         }
         else
         {
-            ShowCursor(cursorUI?.selectedCursor);
+            ShowCursor(cursorUI.selectedCursor);
         }
     }
 
     /// <summary>The hand over something that can be pressed.</summary>
     public static void CursorToFinger()
     {
-        ShowCursor(cursorUI?.handCursor);
+        ShowCursor(cursorUI.handCursor);
     }
 
     public static void SetToMagnifier()
     {
-        ShowCursor(cursorUI?.magnifier);
+        ShowCursor(cursorUI.magnifier);
     }
 
     /// <summary>The sprite of a whiteboard tool, numbered as WhiteboardCursors; 0 and 9 are the arrow.</summary>
     public static void SetToWhiteBoardCursor(int toolNumber)
     {
-        if (!cursorUI) { return; }
         Sprite[] tools = { cursorUI.selectedCursor, cursorUI.pen, cursorUI.marker, cursorUI.text, cursorUI.eraser,
             cursorUI.magnifier, cursorUI.hide, cursorUI.peek, cursorUI.earth, cursorUI.selectedCursor };
         ShowCursor(tools[toolNumber]);
@@ -67,39 +66,35 @@ public static class CursorControllerStatic
     public static void PaintBrushToCursor()
     {
         isCursorBrush = false;
-        ShowCursor(cursorUI?.selectedCursor);
+        ShowCursor(cursorUI.selectedCursor);
     }
 
     public static void ChangeBrushTipColor(Color color)
     {
-        if (cursorUI) { cursorUI.brushTipImage.color = color; }
+        cursorUI.brushTipImage.color = color;
     }
 
     /// <summary>The brush pressed down: squished hair and a squeezed face.</summary>
     public static void ShowSquishedBrush()
     {
-        if (!cursorUI) { return; }
         cursorUI.hairImage.sprite = cursorUI.squishedBrush;
         cursorUI.faceImage.sprite = cursorUI.brushFaceSqueezed;
     }
 
     public static void ShowNormalBrush()
     {
-        if (!cursorUI) { return; }
         cursorUI.hairImage.sprite = cursorUI.normalBrush;
         cursorUI.faceImage.sprite = cursorUI.brushFaceIdle;
     }
 
     private static void ShowCursor(Sprite sprite)
     {
-        if (!cursorUI) { return; }
         ShowBrush(false);
         cursorUI.cursorImage.sprite = sprite;
     }
 
     private static void ShowBrush(bool brush)
     {
-        if (!cursorUI) { return; }
         cursorUI.brushRect.gameObject.SetActive(brush);
         cursorUI.cursorRect.gameObject.SetActive(!brush);
     }

@@ -110,9 +110,9 @@ namespace FreeDraw
             {
                 GameObject item = Instantiate(prefab, area.transform);
                 item.transform.localPosition = local;
-                item.GetComponent<DeactivateTextPanelContols>()?.Select();
-                item.GetComponent<DeactivatePeekANDHidePanels>()?.SelectedItem();
-                item.GetComponent<WWWDrawButton>()?.Select();
+                if (item.GetComponent<DeactivateTextPanelContols>()) { item.GetComponent<DeactivateTextPanelContols>().Select(); }
+                if (item.GetComponent<DeactivatePeekANDHidePanels>()) { item.GetComponent<DeactivatePeekANDHidePanels>().SelectedItem(); }
+                if (item.GetComponent<WWWDrawButton>()) { item.GetComponent<WWWDrawButton>().Select(); }
                 if (SelectedDrawTool == DrawTools.PeekPanel) { item.GetComponent<PeekCoverScreen>().CoverNonPeekArea(); }
                 return;
             }
@@ -153,9 +153,13 @@ namespace FreeDraw
         {
             int current = stepsTaken - undoCounter;
             first.RemoveRange(current + 1, first.Count - current - 1);
-            second?.RemoveRange(current + 1, second.Count - current - 1);
             if (second == null) { first.Add(notePadTexture.GetPixels32()); }
-            else { first.Add(scrollableTexture.GetPixels32()); second.Add(staticTexture.GetPixels32()); }
+            else
+            {
+                second.RemoveRange(current + 1, second.Count - current - 1);
+                first.Add(scrollableTexture.GetPixels32());
+                second.Add(staticTexture.GetPixels32());
+            }
             stepsTaken = current + 1;
             undoCounter = 0;
         }

@@ -17,7 +17,6 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
     public Transform linesContainer;
     public AudioClip Correct, Wrong;
     private MatchDot pendingDot;
-    private int soloChecksOn;
     private int[] childsLinks;
     private GameMaster gameMaster;
 
@@ -67,10 +66,7 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
         sender.soloCheckButton.gameObject.SetActive(false);
     }
 
-    public void SoloCheckIsSelected(bool isSelected)
-    {
-        soloChecksOn += isSelected ? 1 : -1;
-    }
+    public void SoloCheckIsSelected(bool isSelected) { }
 
     public void PlayCorrect() { GetComponent<AudioSource>().PlayOneShot(Correct); }
     public void PlayWrong() { GetComponent<AudioSource>().PlayOneShot(Wrong); }
@@ -115,7 +111,11 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
     public bool ShouldCheckReActivate() { return Senders.Exists(sender => sender.linkedID != -1); }
     public Modules ReturnModuleType() { return Modules.ShowLogic; }
     public void TasksToStopWhenSceneUnloads() { }
-    public void StartCelebration() { GetComponent<TaskCelebrationManager>()?.StartCelebration(); }
+    public void StartCelebration()
+    {
+        TaskCelebrationManager taskCelebrationManager = GetComponent<TaskCelebrationManager>();
+        if (taskCelebrationManager != null) { taskCelebrationManager.StartCelebration(); }
+    }
     public void SecondarySoundWantsMainTrackToPause() { }
     public void RegisterAnAction(int index, Action fff) { }
 }

@@ -51,7 +51,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     IEnumerator ResizeZoomAreaCoroutine;
     IEnumerator ScaleImage_Coroutine;
 
-    public Vector3 oldInput = Vector3.zero, newInput = Vector3.zero;
+    public Vector3 oldInput = Vector3.zero;
+    private Vector3 newInput = Vector3.zero;
     private Vector3 lastImagePanelPosition = Vector3.zero;
 
     public Texture2D cursorZoomIn;

@@ -21,7 +21,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1, pitch = 1;
-        public bool loop, playOnAwake, mute;
+        public bool loop;
         [NonSerialized] bool playing;
         [NonSerialized] float timeValue;
         [NonSerialized] readonly List<float> oneShotsLeft = new List<float>();

@@ -82,7 +82,6 @@ namespace UnityEngine
         public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy) && !destroyed;
         public SceneManagement.Scene scene => new SceneManagement.Scene(transform.root.gameObject.sceneHandle);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {

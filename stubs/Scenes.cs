@@ -42,7 +42,6 @@ namespace UnityEngine.SceneManagement
         internal static int IndexOf(string path) => buildList.FindIndex(b => b.path == path || System.IO.Path.GetFileNameWithoutExtension(b.path) == path);
 
         public static Scene GetSceneByPath(string path) => new Scene(loaded.FirstOrDefault(p => p.Value == path).Key);
-        public static Scene GetSceneByBuildIndex(int index) => GetSceneByPath(PathOf(index));
         /// <summary>The first scene loaded of those still loaded: objects made outside a load belong to it.</summary>
         public static Scene GetActiveScene() => new Scene(loaded.Count == 0 ? 0 : loaded.Keys.Min());
 

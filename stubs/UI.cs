@@ -1,4 +1,4 @@
-// Stand-in for the Unity UI package (UnityEngine.UI: Graphic, MaskableGraphic, Image, RawImage, Slider, Scrollbar, ScrollRect, VertexHelper).
+// Stand-in for the Unity UI package (UnityEngine.UI: Graphic, MaskableGraphic, Image, RawImage, Button, Slider, Scrollbar, ScrollRect, VertexHelper).
 // Nothing is drawn; the components hold what the scripts set and read.
 using System;
 using UnityEngine.EventSystems;
@@ -78,16 +78,6 @@ namespace UnityEngine.UI
 
     public class ScrollRect : UIBehaviour
     {
-        public RectTransform content, viewport;
-        public bool horizontal = true, vertical = true;
         public float scrollSensitivity = 1;
-        public Scrollbar verticalScrollbar, horizontalScrollbar;
-        /// <summary>0 at the bottom, 1 at the top, read from where the content stands in the viewport.</summary>
-        public float verticalNormalizedPosition
-        {
-            get { float range = Range(); return range <= 0 ? 0 : 1 - Mathf.Clamp01(content.anchoredPosition.y / range); }
-            set { float range = Range(); content.anchoredPosition = new Vector2(content.anchoredPosition.x, (1 - Mathf.Clamp01(value)) * range); if (verticalScrollbar) verticalScrollbar.value = value; }
-        }
-        float Range() => content == null ? 0 : content.rect.height - (viewport ? viewport : (RectTransform)transform).rect.height;
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine.Video
         public event EventHandler prepareCompleted;
         public VideoClip clip;
         public RenderTexture targetTexture;
-        public bool isLooping, playOnAwake;
         public float playbackSpeed = 1;
         [NonSerialized] bool playing, prepared;
         [NonSerialized] double timeValue;
@@ -43,8 +42,7 @@ namespace UnityEngine.Video
             if (!playing || clip == null) return;
             timeValue += dt * playbackSpeed;
             if (timeValue < clip.length) return;
-            if (isLooping) timeValue %= Math.Max(clip.length, 1e-6);
-            else { timeValue = clip.length; playing = false; }
+            timeValue = clip.length; playing = false;
             loopPointReached?.Invoke(this);
         }
     }
