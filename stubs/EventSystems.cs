@@ -18,7 +18,7 @@ namespace UnityEngine.EventSystems
     {
         public Vector2 position;
         public Vector2 scrollDelta;
-        public GameObject pointerEnter, pointerPress;
+        public GameObject pointerEnter;
     }
 
     public class UIBehaviour : MonoBehaviour { }
@@ -56,7 +56,7 @@ namespace UnityEngine.EventSystems
             }
             return new T[0];
         }
-        static PointerEventData Data(GameObject target) => new PointerEventData { position = Input.mousePosition, pointerEnter = target, pointerPress = target };
+        static PointerEventData Data(GameObject target) => new PointerEventData { position = Input.mousePosition, pointerEnter = target };
 
         public static void Enter(GameObject target) { EventSystem.current.hovered = target; foreach (var h in Handlers<IPointerEnterHandler>(target)) h.OnPointerEnter(Data(target)); }
         public static void Exit(GameObject target) { if (EventSystem.current.hovered == target) EventSystem.current.hovered = null; foreach (var h in Handlers<IPointerExitHandler>(target)) h.OnPointerExit(Data(target)); }

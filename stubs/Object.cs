@@ -58,7 +58,6 @@ namespace UnityEngine
         [NonSerialized] internal int sceneHandle;
         [NonSerialized] bool activeSelfValue = true;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
@@ -129,7 +128,7 @@ namespace UnityEngine
 
         internal GameObject CloneTree(Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(name, transform.GetType()) { tag = tag, layer = layer, activeSelfValue = activeSelfValue };
+            var copy = new GameObject(name, transform.GetType()) { tag = tag, activeSelfValue = activeSelfValue };
             map[this] = copy; map[transform] = copy.transform;
             foreach (var c in components.Skip(1).Where(c => !c.destroyed))
             {

@@ -27,9 +27,8 @@ namespace UnityEngine
     public static class Cursor
     {
         public static bool visible = true;
-        public static Texture2D current { get; private set; }
-        public static Vector2 hotspot { get; private set; }
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) { current = texture; Cursor.hotspot = hotspot; }
+        /// <summary>The system cursor's image: nothing is drawn.</summary>
+        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) { }
     }
 
     public static class Application

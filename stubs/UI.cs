@@ -1,6 +1,5 @@
 // Stand-in for the Unity UI package (UnityEngine.UI: Graphic, MaskableGraphic, Image, RawImage, Button, Slider, Scrollbar, ScrollRect, VertexHelper).
 // Nothing is drawn; the components hold what the scripts set and read.
-using System;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -41,8 +40,8 @@ namespace UnityEngine.UI
 
     public class VertexHelper
     {
-        public int currentVertCount { get; private set; }
-        public void Clear() => currentVertCount = 0;
+        /// <summary>Nothing is drawn, so there are no vertices to clear.</summary>
+        public void Clear() { }
     }
 
     public class Selectable : UIBehaviour
@@ -59,14 +58,8 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float minValue = 0, maxValue = 1;
-        public bool wholeNumbers;
         [SerializeField] float m_Value;
-        public float value
-        {
-            get => m_Value;
-            set { float v = Mathf.Clamp(value, minValue, maxValue); m_Value = wholeNumbers ? MathF.Round(v) : v; }
-        }
+        public float value { get => m_Value; set => m_Value = Mathf.Clamp01(value); }
     }
 
     public class Scrollbar : Selectable
