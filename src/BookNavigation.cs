@@ -179,7 +179,7 @@ using UnityEngine;
                 int indexOfLessonNumberPosition = path.LastIndexOf("Lesson ");
                 string lessonPath = path.Substring(indexOfLessonNumberPosition + 7);
                 indexOfLessonNumberPosition = lessonPath.LastIndexOf('-');
-                lessonPath = lessonPath.Substring(0, indexOfLessonNumberPosition);
+                lessonPath = lessonPath.Substring(0, indexOfLessonNumberPosition).Trim();
 
                 if (char.IsDigit(lessonPath[0]))
                 {

@@ -81,7 +81,7 @@ public class GameMaster : MonoBehaviour {
                             // loaded and only refreshes the buttons. Arriving from any other
                             // window stops the sound-area coroutine first.
                             if (_visibleWindow == VisibleWindows.Captions || _visibleWindow == VisibleWindows.Module) {
-                                if (soundManager.mainTrack) {
+                                if (soundManager && soundManager.mainTrack) {
                                     soundManager.audioSource.clip = soundManager.mainTrack;
                                     if (!soundManager.audioSource.isPlaying) {
                                         // A time above zero means the track was started and left
@@ -100,8 +100,8 @@ public class GameMaster : MonoBehaviour {
                                     DisableButton(stopButton);
                                 }
                             } else {
-                                soundManager.stopTheCurrentSACoroutine();
-                                if (soundManager.mainTrack) {
+                                if (soundManager) { soundManager.stopTheCurrentSACoroutine(); }
+                                if (soundManager && soundManager.mainTrack) {
                                     audioProgressBar.SetActive(true);
                                     audioProgressBar.GetComponent<AudioProgressBar>().audioSliderBlocker.SetActive(true);
                                     if (soundManager.audioSource.time > 0) {
@@ -184,7 +184,7 @@ public class GameMaster : MonoBehaviour {
                         GameCanvas.enabled = false;
                         audioProgressBar.SetActive(false);
                         audioProgressBar.GetComponent<AudioProgressBar>().audioSliderBlocker.SetActive(false);
-                        if (soundManager.audioSource.isPlaying) {
+                        if (soundManager && soundManager.audioSource.isPlaying) {
                             if (soundManager.audioSource.clip == soundManager.mainTrack) {
                                 if (soundManager.ListenAndReadLogic != null) {
                                     if (soundManager.ListenAndReadLogic.lastUsedParagraphButton != null) {
@@ -243,7 +243,7 @@ public class GameMaster : MonoBehaviour {
                         GameCanvas.enabled = false;
                         audioProgressBar.SetActive(false);
                         audioProgressBar.GetComponent<AudioProgressBar>().audioSliderBlocker.SetActive(false);
-                        if (soundManager.audioSource.isPlaying) {
+                        if (soundManager && soundManager.audioSource.isPlaying) {
                             if (soundManager.audioSource.clip == soundManager.mainTrack) {
                                 if (soundManager.ListenAndReadLogic != null) {
                                     if (soundManager.ListenAndReadLogic.lastUsedParagraphButton != null) {
@@ -322,7 +322,7 @@ public class GameMaster : MonoBehaviour {
                         if (GameCanvas != null) {
                             GameCanvas.enabled = true;
                             if (_visibleWindow == VisibleWindows.ShowMore || _visibleWindow == VisibleWindows.Module) {
-                                if (soundManager.mainTrack) {
+                                if (soundManager && soundManager.mainTrack) {
                                     soundManager.audioSource.clip = soundManager.mainTrack;
                                     if (!soundManager.audioSource.isPlaying) {
                                         if (soundManager.audioSource.time > 0) {
@@ -338,8 +338,8 @@ public class GameMaster : MonoBehaviour {
                                     DisableButton(stopButton);
                                 }
                             } else {
-                                soundManager.stopTheCurrentSACoroutine();
-                                if (soundManager.mainTrack) {
+                                if (soundManager) { soundManager.stopTheCurrentSACoroutine(); }
+                                if (soundManager && soundManager.mainTrack) {
                                     audioProgressBar.SetActive(true);
                                     audioProgressBar.GetComponent<AudioProgressBar>().audioSliderBlocker.SetActive(true);
                                     if (soundManager.audioSource.time > 0) {
@@ -814,9 +814,10 @@ public class GameMaster : MonoBehaviour {
                 }
             }
 
-            // If no case set sceneNumber it stays -1, and GetScenePathByBuildIndex then returns an
-            // empty path.
-            LoadAndUnload(SceneUtility.GetScenePathByBuildIndex(sceneNumber));
+            // If no case set sceneNumber it stays -1: there is no page above, so nothing loads.
+            if (sceneNumber != -1) {
+                LoadAndUnload(SceneUtility.GetScenePathByBuildIndex(sceneNumber));
+            }
         }
     }
     public void LoadNextScene() {
@@ -1306,7 +1307,7 @@ public class GameMaster : MonoBehaviour {
                     GameCanvas.enabled = true;
                     // The page scroll bar comes back only when the page is not zoomed
                     // (zoomStepCounter is 0).
-                    if (GetComponent<WhiteboardInteraction>().zoomStepCounter == 0) {
+                    if (GetComponent<WhiteboardInteraction>().zoomStepCounter == 0 && moduleLinks) {
                         moduleLinks.GameCanvasScrollBar.SetActive(true);
                     }
                 } else {

@@ -105,7 +105,9 @@ public class MyUIBookTypeButton : MonoBehaviour, IInteractiveButton, IPointerEnt
 
     public void TurnOnButton()
     {
-        // Interaction comes back 2.4 seconds later, while the sprite updates right away.
+        // Interaction comes back 2.4 seconds later, while the button shows and its sprite updates
+        // right away.
+        gameObject.SetActive(true);
         LeanTween.delayedCall(2.4f, EnableInteraction);
 
         if(isToggled == true)
@@ -218,9 +220,10 @@ public class MyUIBookTypeButton : MonoBehaviour, IInteractiveButton, IPointerEnt
             buttonImage.sprite = workBook;
         }
         // Rotating by -180 from 90 leaves the button at -90, so the tween back to 0 shows the new
-        // face turning in. The shadow is left at 90.
+        // face turning in. The shadow turns back from 90 with it.
         myButton.transform.Rotate(new Vector3(0, -180, 0));
         LeanTween.rotateY(myButton, 0, animationTime).setEase(easeType);
+        LeanTween.rotateY(shadowRect.gameObject, 0, animationTime).setEase(easeType);
     }
 
 

@@ -39,6 +39,7 @@ public class MyUIButton : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
     private IEnumerator InfoCoroutine;
     float timecounter;
     private bool isComplaining;
+    private int growTweenId;
 
     IEnumerator ShowInfo_coroutine(){
             timecounter = Time.time;
@@ -115,7 +116,7 @@ public class MyUIButton : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
             shadowRect.anchoredPosition = shadowStartPosition;
         }
     void MouseEnterAnimation(){
-            LeanTween.scale(myButton,Vector3.one*1.2f,transformTime).setEaseInCirc();
+            growTweenId = LeanTween.scale(myButton,Vector3.one*1.2f,transformTime).setEaseInCirc().id;
             LeanTween.move(shadowRect, shadowEndPosition, transformTime).setEaseInCirc();
             // The shine sweeps from start to end over 1s. A second tween, delayed 1s, returns it
             // to its start value over 0.2s.
@@ -127,9 +128,9 @@ public class MyUIButton : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
              }).setEaseOutSine().setDelay(1);
         }
     void MouseExitAnimation(){
-             // Cancels the hover tweens so the shrink back does not fight the grow still in
-             // progress.
-             LeanTween.cancel(myButton);
+             // Cancels the hover grow so the shrink back does not fight it while it is still in
+             // progress. The shine and a shake run on to their end.
+             LeanTween.cancel(growTweenId);
             LeanTween.cancel(shadowRect);
             LeanTween.scale(myButton,Vector3.one,transformTime).setEaseInCirc();
             LeanTween.move(shadowRect, shadowStartPosition, 0.2f);
@@ -163,17 +164,16 @@ public class MyUIButton : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
         public void OnPointerExit(PointerEventData eventData)
         {
             
-            // Exit is ignored while inactive. After a click the bubble and finger cursor stay
-            // until the button is re-enabled.
+            // The shrink back is skipped while inactive, so it does not cut the click bounce
+            // short. The cursor and the bubble are reset either way.
+            CursorControllerStatic.CursorToDefault();
             if (isActive)
             {
-                CursorControllerStatic.CursorToDefault();
-               
                 MouseExitAnimation();
-                StopCoroutine(InfoCoroutine);
-                InfoBubble.SetActive(false);
-                LeanTween.scaleX(InfoBubble, 0, 0.01f);
             }
+            StopCoroutine(InfoCoroutine);
+            InfoBubble.SetActive(false);
+            LeanTween.scaleX(InfoBubble, 0, 0.01f);
         }
     public void OnPointerDown(PointerEventData eventData){
         // Pointer down disables the button, so a second press cannot fire before the bounce

@@ -212,6 +212,9 @@ public class NavigationTests
         Assert.Equal((int)LessonIndexTabController.Module.Birthday, BookNavigation.lessonIndexOfLastTask);
         Assert.Equal(SceneUtility.GetBuildIndexByScenePath(Pages.WorkbookPage4), BookNavigation.GetTheOtherBookTypeScene(gm.pageManager, false, true));
         Assert.Equal(SceneUtility.GetBuildIndexByScenePath(Pages.WGPage4), BookNavigation.GetTheOtherBookTypeScene(gm.pageManager, false, false));
+        BookNavigation.LoadedModulePath = "Assets/Scenes/JA/Coursebook/Lesson Christmas - Party/Page 2.unity";
+        BookNavigation.GetTheOtherBookTypeScene(gm.pageManager, false, true); // a named lesson's tab is kept too
+        Assert.Equal((int)LessonIndexTabController.Module.Christmas, BookNavigation.lessonIndexOfLastTask);
         BookNavigation.LoadedModulePath = Pages.Review1;
         BookNavigation.LoadGoUpSceneFromTask(gm.pageManager);
         Assert.Equal(5, BookNavigation.lessonIndexOfLastTask); // reviews go to the tent

@@ -69,6 +69,49 @@ public class PopUpTests
     }
 
     [Fact]
+    public void APageWithoutSoundOrLinksOpensAndClosesItsPopUpsAndUpStaysOnIt()
+    {
+        const string quiet = "Assets/Scenes/JA/Coursebook/Lesson 1 - Hello/Extras/Poster.unity";
+        const string bare = "Assets/Scenes/JA/Coursebook/Lesson 1 - Hello/Extras/Sticker.unity";
+        PageManager Silent(string path, params System.Type[] parts) // its module has no SAMaster
+        {
+            var page = Host.Page(path, Modules.NoneSelected, false);
+            Object.Destroy(page.ModuleOfTask);
+            page.ModuleOfTask = Host.Make("Module", page.ModuleOfTask.transform.parent, parts);
+            return page;
+        }
+        void Poster()
+        {
+            var page = Silent(quiet, typeof(RectTransform), typeof(BlankLogic), typeof(ShowMoreGrammarReferenceVideoLinks));
+            var links = page.ModuleOfTask.GetComponent<ShowMoreGrammarReferenceVideoLinks>();
+            links.GameCanvasScrollBar = page.GameCanvasScrollBar; links.ScrollAreaRect = page.ScrollAreaRect;
+            links.showMore.Add(Host.Picture("poster"));
+        }
+        var gm = Host.Start((quiet, Poster), (bare, () => Silent(bare, typeof(RectTransform), typeof(BlankLogic))));
+        Host.WaitForPage(gm);
+        gm.LoadSceneByPath(quiet);
+        Host.WaitForPage(gm);
+        Assert.Null((object)gm.soundManager);
+        Toggle(gm, 0); // Show More on a page with no sound
+        Assert.Equal(VisibleWindows.ShowMore, gm.VisibleWindow);
+        Assert.False(gm.playButton.GetComponent<IInteractiveButton>().isActive());
+        Toggle(gm, 0);
+        Assert.Equal(VisibleWindows.Module, gm.VisibleWindow);
+        gm.GoUp(); // no page above this one: it stays, and the toolbar still navigates
+        Host.Run(1);
+        Assert.True(gm.LoadingPageComplete);
+        Assert.Equal(quiet, BookNavigation.LoadedModulePath);
+
+        gm.LoadSceneByPath(bare);
+        Host.WaitForPage(gm);
+        Assert.Null((object)gm.moduleLinks);
+        Toggle(gm, 1); // the word search opens and closes on a page without links
+        Toggle(gm, 1);
+        Assert.Equal(VisibleWindows.Module, gm.VisibleWindow);
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
     public void TheWordListPlaysWordsShowsPicturesAndShowsAndHidesEachLanguage()
     {
         var gm = Pages.StartOn(Host.LessonIndex);

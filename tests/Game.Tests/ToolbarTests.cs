@@ -159,6 +159,17 @@ public class ToolbarTests
         Assert.NotEqual(0, home.myButton.transform.localPosition.x);
         Host.Run(1);
         Assert.Equal(0, home.myButton.transform.localPosition.x, 2);
+        home.shineEndPosition = 1;
+        Pointer.Enter(home.gameObject);
+        home.Complain();
+        Host.Run(0.45f);
+        Pointer.Exit(home.gameObject); // left early: the shine and the shake still run to their ends
+        Host.Run(2);
+        Assert.Equal(home.shineStartPosition, home.myButton.GetComponent<Coffee.UIEffects.UIShiny>().effectFactor, 2);
+        Assert.Equal(0, home.myButton.transform.localPosition.x, 2);
+        home.Complain();
+        Host.Run(0.2f);
+        Assert.NotEqual(0, home.myButton.transform.localPosition.x); // the next shake runs
 
         var check = gm.checkButton.GetComponent<MyUIToggle>();
         check.TurnOnButton();
@@ -183,6 +194,10 @@ public class ToolbarTests
         Assert.True(book.isToggleOn());
         Assert.Same(book.courseBook, book.buttonImage.sprite);
         Assert.Equal("Coursebook", book.InfoBubble.transform.GetChild(0).GetComponent<TMP_Text>().text);
+        book.TurnOffButton();
+        Assert.False(book.gameObject.activeSelf);
+        book.ActivateOrDeactivateButton(); // on again
+        Assert.True(book.gameObject.activeSelf);
 
         var extras = Host.Rect("Extras", gm.GameCanvas.transform);
         var bubble = Host.Add<AudioPlayerInfoBubble>("Speaker", extras);
