@@ -359,9 +359,9 @@ public class MainMenuManager : MonoBehaviour
         this.Level3.SetActive(true);
         this.drone.SetActive(true);
         this.drone.GetComponent<DroneVideoActions>().myDroneState = DroneStates.flyToHoveringPoint;
-        // The lock is released at the start, while the camera is still moving back.
-        lockAllControls = false;
+        // The lock is released only once the camera has moved back.
         yield return new WaitForSeconds(7);
+        lockAllControls = false;
         this.CelebrationsEnviroment.gameObject.SetActive(false);
         // The eyes are put back on the camera only after the 7 s return.
         this.eyesController.transform.parent = myCamera.transform;
@@ -380,8 +380,8 @@ public class MainMenuManager : MonoBehaviour
         this.drone.GetComponent<DroneVideoActions>().myDroneState = DroneStates.flyingFromVideoToMenu;
         this.Level1.transform.GetChild(0).gameObject.SetActive(true);
         this.Level2.transform.GetChild(0).gameObject.SetActive(true);
-        // 1920 pushes the labels off the right edge. The next 7.5 s of tweens outlast the 7 s wait
-        // by the 0.5 s delay.
+        // 1920 pushes the labels off the right edge. The next tweens take 7.5 s with their 0.5 s
+        // delay, which is why the wait below is 7.5 s.
         LeanTween.moveX(this.videoLabels, 1920, 7f).setEase(this.myType).setDelay(0.5f);
         LeanTween.moveX(this.videoLabels.parent.GetChild(0) as RectTransform, 1920, 7f).setEase(this.myType).setDelay(0.5f);
         LeanTween.moveX(this.videoLabels.parent.GetChild(1) as RectTransform, 1920, 7f).setEase(this.myType).setDelay(0.5f);
@@ -393,7 +393,7 @@ public class MainMenuManager : MonoBehaviour
         LeanTween.moveX(this.eyesController.gameObject, 0, 7f).setEase(this.myType).setDelay(0.5f);
         this.ballon.SetActive(true);
         LeanTween.rotateZ(this.gameObject, 0, 4f);
-        yield return new WaitForSeconds(7f);
+        yield return new WaitForSeconds(7.5f);
         this.videoLabels.transform.parent.gameObject.SetActive(false);
         this.Level1.transform.GetChild(1).gameObject.SetActive(false);
         lockAllControls = false;

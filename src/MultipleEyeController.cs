@@ -119,13 +119,13 @@ public class MultipleEyeController : MonoBehaviour
             if (newMousePos != mousePos)
             {
                 // Any pointer movement cancels a pending sleep countdown. If the eyes are already
-                // asleep, the movement opens them instead.
+                // asleep, the movement also opens them.
                 if (countdownStarted)
                 {
                     StopCoroutine(SleepyEyesCountdownCoroutine);
                     countdownStarted = false;
                 }
-                else if (eyesAreSleepy)
+                if (eyesAreSleepy)
                 {
                     OpenEyeLids();
                 }
