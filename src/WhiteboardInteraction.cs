@@ -818,9 +818,11 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                 ScaleImage_Coroutine = ScaleImage(zoomSteps[zoomStepCounter], zoomSteps[0]);
                 StartCoroutine(ScaleImage_Coroutine);
 
-                // The counter is reset right after the coroutines are started, not when they
-                // finish.
+                // The counter and the zoom buttons are reset right after the coroutines are
+                // started, not when they finish.
                 zoomStepCounter = 0;
+                ActivateZoomInButton();
+                DeactivateZoomOutButton();
             }
 
         }
@@ -1096,8 +1098,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     {
         path = Application.persistentDataPath + "/LastPrintScreen.png";
         // Starts the shell's "print" verb on the PNG. This needs UseShellExecute and a file
-        // association that offers printing.
-        new Process
+        // association that offers printing. The process object is released when this ends.
+        using Process printing = new Process
         {
             StartInfo = new ProcessStartInfo
             {
@@ -1107,7 +1109,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                 FileName = path,
                 Verb = "print"
             }
-        }.Start();
+        };
+        printing.Start();
     }
 
 

@@ -124,8 +124,9 @@ public class XMLManager : MonoBehaviour
     public void LoadBookDrawings(String loadedFileName) {
         XmlSerializer serializer = new XmlSerializer(typeof(BookData));
 
-        // FileMode.Open throws if the book or its XML does not exist.
-        FileStream file = new FileStream(Application.persistentDataPath + "/Saved Files/" + loadedFileName + "/" + loadedFileName + ".xml", FileMode.Open);
+        // FileMode.Open throws if the book or its XML does not exist. The file is closed even when
+        // the XML cannot be read.
+        using FileStream file = new FileStream(Application.persistentDataPath + "/Saved Files/" + loadedFileName + "/" + loadedFileName + ".xml", FileMode.Open);
         // DTD processing is refused and no external resolver is used, so the loaded file cannot
         // pull in outside entities.
         XmlReader reader = XmlReader.Create(file, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });

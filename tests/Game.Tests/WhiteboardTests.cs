@@ -254,6 +254,7 @@ public class WhiteboardTests
         Assert.Equal(1, box.transform.localScale.x, 3);
         Near(Vector3.zero, box.transform.localPosition);
         Assert.Equal(0, wi.zoomStepCounter);
+        Assert.False(wi.zoomOutButton.raycastTarget); // the buttons follow the reset
 
         var view = ((RectTransform)box.transform).rect;
         Input.mousePosition = box.transform.TransformPoint(new Vector3(100, 100));
