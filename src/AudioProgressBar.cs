@@ -114,11 +114,12 @@ public class AudioProgressBar : MonoBehaviour
        
         StopCoroutine(activateSoundBarCoroutine);
         Vector2 localclickpoint;
-        // The click point is turned into the slider's local space. Dividing by its width gives a
-        // fraction, which is then cut down to three decimals, for example 0.45678 becomes 0.456.
+        // The click point is turned into the slider's local space and measured from its left edge,
+        // wherever the pivot is. Dividing by its width gives a fraction, which is then cut down to
+        // three decimals, for example 0.45678 becomes 0.456.
         RectTransformUtility.ScreenPointToLocalPointInRectangle(slider.GetComponent<RectTransform>(), Input.mousePosition, null, out localclickpoint);
         
-        float percentageOfClick = localclickpoint.x / slider.GetComponent<RectTransform>().sizeDelta.x;
+        float percentageOfClick = (localclickpoint.x - slider.GetComponent<RectTransform>().rect.xMin) / slider.GetComponent<RectTransform>().sizeDelta.x;
         percentageOfClick = (float)(((int)(percentageOfClick * 1000f)) / 1000f);
 
         slider.value = percentageOfClick;

@@ -550,11 +550,14 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic
             }
             playAllSelectedIndex = 0;
             // When play-all restarts over running audio, it resumes at the first marker after the
-            // intro parts.
+            // intro parts, and the markers are followed again from there.
             time = soundMarkers[NumberOfIntoSoundParts];
+            lastAudioTime = time;
+            nextTime = 0f;
         }
         audioSource.Play();
-        // The time is set after Play, taking lastAudioTime rather than the time argument.
+        // The time is set after Play, taking lastAudioTime rather than the time argument; a restart
+        // has set it to the restart time above.
         audioSource.time = lastAudioTime;
         isPlayAllOn = true;
         AllSoundsCoroutine = PlayAllSounds_coroutine22222(time);

@@ -349,6 +349,9 @@ public class ShowVideoManager : MonoBehaviour
     {
         if (videoPlayer.isPlaying)
         {
+            // A caption loop started by PlayVideo while the captions were hidden is stopped first,
+            // so only one loop writes the captions.
+            if (CaptionsCoroutine != null) { StopCoroutine(CaptionsCoroutine); }
             CaptionsCoroutine = PlayCaptions_coroutine3();
             StartCoroutine(CaptionsCoroutine);
         }
@@ -451,9 +454,9 @@ public class ShowVideoManager : MonoBehaviour
 
         RectTransformUtility.ScreenPointToLocalPointInRectangle(slider.GetComponent<RectTransform>(), Input.mousePosition,
             null, out localMousePosition);
-        // Fraction along the track, e.g. x = 150 on a 600 wide rect gives 0.25. This assumes the
-        // rect's pivot sits at its left edge.
-        var actualSliderValue = ((localMousePosition.x) / slider.GetComponent<RectTransform>().sizeDelta.x);
+        // Fraction along the track, measured from the rect's left edge wherever its pivot is, e.g.
+        // 150 from the edge of a 600 wide rect gives 0.25.
+        var actualSliderValue = ((localMousePosition.x - slider.GetComponent<RectTransform>().rect.xMin) / slider.GetComponent<RectTransform>().sizeDelta.x);
         // Truncates to three decimals, e.g. 0.25678 becomes 0.256.
         actualSliderValue = ((int)(actualSliderValue * 1000)) / 1000f;
 

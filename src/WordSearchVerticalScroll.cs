@@ -24,8 +24,8 @@ public class WordSearchVerticalScroll : MonoBehaviour, IScrollHandler {
     /// <param name="eventData"></param>
     public void OnScroll(PointerEventData eventData)
     {
-        // Positive y is wheel up, which moves the bar toward 1; zero delta falls into the else
-        // branch and scrolls down.
+        // Positive y is wheel up, which moves the bar toward 1, and negative y moves it toward 0; a
+        // zero delta, such as a sideways swipe, leaves it.
         if (eventData.scrollDelta.y > 0)
         {
             // Near the ends the value is clamped rather than stepped, for example 0.995 goes to 1
@@ -39,7 +39,7 @@ public class WordSearchVerticalScroll : MonoBehaviour, IScrollHandler {
                 scrollbar.value += theScrollValue;
             }
         }
-        else
+        else if (eventData.scrollDelta.y < 0)
         {
             // The 0.01 limit matches the default step; with a larger step the value can cross 0
             // before this check catches it.

@@ -42,6 +42,10 @@ public class ToolbarTests
         Input.mousePosition = bar.slider.transform.TransformPoint(new Vector3(100, 0, 0)); // a click a quarter along the track
         bar.SliderBackgroundPointerDown();
         Assert.Equal(5, source.time, 0.1);
+        ((RectTransform)bar.slider.transform).pivot = new Vector2(0.5f, 0.5f); // a slider pivoted at its centre
+        Input.mousePosition = bar.slider.transform.TransformPoint(new Vector3(100, 0, 0)); // three quarters along
+        bar.SliderBackgroundPointerDown();
+        Assert.Equal(15, source.time, 0.1);
         Host.Run(0.5f);
         Assert.True(source.isPlaying);
 
