@@ -19,6 +19,13 @@ public class ChangeRendererAlpha : MonoBehaviour
     {
         StartCoroutine(TextAlphaChange());
     }
+    /// <summary>
+    /// The alpha loop ends with the object, so the next enable starts the only one.
+    /// </summary>
+    public void OnDisable()
+    {
+        LeanTween.cancel(this.gameObject);
+    }
     IEnumerator TextAlphaChange()
     {
         // Alpha is set to startValue before the delay, so the sprite holds that value until the

@@ -12,7 +12,7 @@ public class ScaleInto : MonoBehaviour {
 
     public void OnEnable() {
 		// Reset on every enable so the scale-in replays whenever the object is shown.
-		transform.localScale = startingScale * Vector2.one;
+		transform.localScale = startingScale * Vector3.one;
 		StartCoroutine(ScaleObject_coroutine());
     }
 

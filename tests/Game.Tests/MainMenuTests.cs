@@ -14,6 +14,23 @@ public class MainMenuTests
     }
 
     [Fact]
+    public void AGlowsEndlessAlphaLoopEndsWithItAndStartsAgainWhenShown()
+    {
+        var (gm, menu) = OnMainMenu();
+        var glow = Host.Make("Glow", menu.transform, typeof(SpriteRenderer), typeof(ChangeRendererAlpha));
+        glow.GetComponent<ChangeRendererAlpha>().numberOfLoops = -1;
+        var renderer = glow.GetComponent<SpriteRenderer>();
+        Host.Run(1);
+        glow.SetActive(false);
+        renderer.color = Color.white;
+        Host.Run(0.5f);
+        Assert.Equal(1, renderer.color.a); // no loop left running while hidden
+        glow.SetActive(true);
+        Host.Run(0.3f);
+        Assert.InRange(renderer.color.a, 0.05f, 0.95f); // shown again, it fades in and out
+    }
+
+    [Fact]
     public void TheBookSignsSetTheBookAndLoadItAndASecondPressIsIgnored()
     {
         var (gm, menu) = OnMainMenu();
