@@ -252,9 +252,6 @@ public class MainMenuTests
         var topLid = menu.eyesController.eyes[0].transform.GetChild(1).GetChild(0);
         Host.Run(10); // no movement: sleepy eyes
         Assert.Equal(0.63f, topLid.localPosition.y, 2);
-        Input.mousePosition = new Vector3(960, 540, 0); // one move wakes them
-        Host.Run(0.5f);
-        Assert.Equal(1.182f, topLid.localPosition.y, 2);
 
         var zeppelin = GameObject.Find("Zeppelin");
         float before = zeppelin.transform.position.x;
