@@ -62,6 +62,6 @@ public class BlankLogic : MonoBehaviour, IInteractiveModuleLogic {
   public void SecondarySoundWantsMainTrackToPause(){
   }
 
-  public void RegisterAnAction(int index, Action fff){
+  public void RegisterAnAction(int index, Action action){
   }
 }

@@ -251,6 +251,6 @@ public class ColorInLogic : MonoBehaviour, IInteractiveModuleLogic {
   }
   public void SecondarySoundWantsMainTrackToPause(){
   }
-  public void RegisterAnAction(int index, Action fff){
+  public void RegisterAnAction(int index, Action action){
   }
 }

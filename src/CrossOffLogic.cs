@@ -48,6 +48,6 @@ public class CrossOffLogic : MonoBehaviour, IInteractiveModuleLogic {
   }
   public void SecondarySoundWantsMainTrackToPause(){
   }
-  public void RegisterAnAction(int index, Action fff){
+  public void RegisterAnAction(int index, Action action){
   }
 }

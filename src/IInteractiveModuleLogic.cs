@@ -13,5 +13,5 @@ public interface IInteractiveModuleLogic
     void TasksToStopWhenSceneUnloads();
     void StartCelebration();
     void SecondarySoundWantsMainTrackToPause();
-    void RegisterAnAction(int index, System.Action fff);
+    void RegisterAnAction(int index, System.Action action);
 }

@@ -831,7 +831,7 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic
     {
     }
 
-    public void RegisterAnAction(int index, System.Action fff)
+    public void RegisterAnAction(int index, System.Action action)
     {
     }
 }

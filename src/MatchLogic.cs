@@ -117,5 +117,5 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
         if (taskCelebrationManager != null) { taskCelebrationManager.StartCelebration(); }
     }
     public void SecondarySoundWantsMainTrackToPause() { }
-    public void RegisterAnAction(int index, Action fff) { }
+    public void RegisterAnAction(int index, Action action) { }
 }

@@ -195,7 +195,7 @@ public class ShowLogic : MonoBehaviour, IInteractiveModuleLogic
 
     #region ActionIconManager
 
-    public void RegisterAnAction(int index, Action fff)
+    public void RegisterAnAction(int index, Action action)
     {
     }
 

@@ -83,5 +83,5 @@ public class SimpleLineJoiner : MonoBehaviour, IInteractiveModuleLogic
     public void TasksToStopWhenSceneUnloads() { }
     public void StartCelebration() { }
     public void SecondarySoundWantsMainTrackToPause() { }
-    public void RegisterAnAction(int index, Action fff) { }
+    public void RegisterAnAction(int index, Action action) { }
 }

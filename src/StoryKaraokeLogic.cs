@@ -184,7 +184,7 @@ public class StoryKaraokeLogic : MonoBehaviour, IInteractiveModuleLogic
         }
     }
 
-    public void RegisterAnAction(int index, System.Action fff)
+    public void RegisterAnAction(int index, System.Action action)
     {
         throw new System.NotSupportedException();
     }

@@ -29,5 +29,5 @@ public class TickMultipleSentenceLogic : MonoBehaviour, IInteractiveModuleLogic
     public void TasksToStopWhenSceneUnloads() { }
     public void StartCelebration() { }
     public void SecondarySoundWantsMainTrackToPause() { }
-    public void RegisterAnAction(int index, Action fff) { }
+    public void RegisterAnAction(int index, Action action) { }
 }

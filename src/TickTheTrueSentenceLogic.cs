@@ -56,5 +56,5 @@ public class TickTheTrueSentenceLogic : MonoBehaviour, IInteractiveModuleLogic
     public void TasksToStopWhenSceneUnloads() { }
     public void StartCelebration() { }
     public void SecondarySoundWantsMainTrackToPause() { }
-    public void RegisterAnAction(int index, Action fff) { }
+    public void RegisterAnAction(int index, Action action) { }
 }

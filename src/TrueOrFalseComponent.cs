@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -53,7 +54,7 @@ public class TrueOrFalseComponent : MonoBehaviour, IInteractiveModuleLogic
 
     public void ShowAll(bool isShowAllPressed)
     {
-        childsChoices = new List<(FourStateTrueOrFalseButton button, bool isRight)>(Answers()).ConvertAll(a => a.button.isSelected).ToArray();
+        childsChoices = Answers().Select(a => a.button.isSelected).ToArray();
         foreach (var (button, isRight) in Answers())
         {
             button.DissableButton();
@@ -78,5 +79,5 @@ public class TrueOrFalseComponent : MonoBehaviour, IInteractiveModuleLogic
     public void TasksToStopWhenSceneUnloads() { }
     public void StartCelebration() { }
     public void SecondarySoundWantsMainTrackToPause() { }
-    public void RegisterAnAction(int index, Action fff) { }
+    public void RegisterAnAction(int index, Action action) { }
 }
