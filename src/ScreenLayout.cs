@@ -15,8 +15,8 @@ public class ScreenLayout : MonoBehaviour {
     /// Ratios against 1920x1080; a 1280x720 screen gives about 0.667 for both.
     /// </summary>
     void Start() {
-        widthAnalogy = (float) Screen.width / HDWidth;
-        lengthAnalogy = (float) Screen.height / HDHeight;
+        widthAnalogy = Screen.width / HDWidth;
+        lengthAnalogy = Screen.height / HDHeight;
     }
 
     // Update is called once per frame
