@@ -19,7 +19,7 @@ public class CameraMainScreenResolution : MonoBehaviour
     {
         coroutineIsRunning = true;
         yield return null;
-        screenHeight = canvasForResolutionCheck.GetComponent<RectTransform>().rect.height / 100f;
+        screenHeight = Height();
         menuCamera.orthographicSize = screenHeight / 2;
         float cameraOffsetY = screenHeight / 2 + (atCelebrations ? screenHeight : 0);
         menuCamera.transform.position = new Vector3(menuCamera.transform.position.x, cameraOffsetY, menuCamera.transform.position.z);

@@ -11,7 +11,7 @@ public class DroneVideoActions : MonoBehaviour
     public GameObject canvasForResolutionCheck;
     private DroneStates theDroneState;
     private IEnumerator droneMovementCoroutine;
-    private int droneFlightProgramID1, droneFlightProgramID2;
+    private int flightTweenID, hoverTweenID;
     private float screenHeight;
 
     public DroneStates myDroneState
@@ -40,11 +40,11 @@ public class DroneVideoActions : MonoBehaviour
         float flightTime = theDroneState == DroneStates.flyingFromVideoToMenu ? 7f : 4f;
         if (theDroneState != DroneStates.hovering)
         {
-            droneFlightProgramID1 = LeanTween.move(gameObject, HoveringPoint, flightTime).setEaseInOutQuad().id;
+            flightTweenID = LeanTween.move(gameObject, HoveringPoint, flightTime).setEaseInOutQuad().id;
             yield return new WaitForSeconds(flightTime);
             theDroneState = DroneStates.hovering;
         }
-        droneFlightProgramID2 = LeanTween.move(gameObject, HoveringPoint + Vector3.up * 0.5f, 3f).setEaseInOutSine().setLoopPingPong().id;
+        hoverTweenID = LeanTween.move(gameObject, HoveringPoint + Vector3.up * 0.5f, 3f).setEaseInOutSine().setLoopPingPong().id;
     }
 
     public void ChangeInScreenSize(float _screenHeight)
@@ -60,7 +60,7 @@ public class DroneVideoActions : MonoBehaviour
 
     public void CancelMovement()
     {
-        LeanTween.cancel(droneFlightProgramID1);
-        LeanTween.cancel(droneFlightProgramID2);
+        LeanTween.cancel(flightTweenID);
+        LeanTween.cancel(hoverTweenID);
     }
 }
