@@ -141,8 +141,7 @@ namespace FreeDraw
             else
             {
                 NotepadBlock block = notepadBlocks[notePadManager.pageIndex - 1];
-                List<Color32[]> none = null;
-                AddStep(block.steps, none, ref block.stepsTaken, ref block.undoCounter);
+                AddStep(block.steps, null, ref block.stepsTaken, ref block.undoCounter);
             }
             strokeImage = null;
             weNeedToSaveTempCanvas = true;

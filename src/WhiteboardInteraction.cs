@@ -399,8 +399,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         {
             // The notepad undo history is per page. pageIndex is 1-based and notepadBlocks is
             // 0-based.
-            int tempPage = notePadManager.pageIndex - 1;
-            DecideTheFateOfDoUndoButtons(tempPage);
+            DecideTheFateOfDoUndoButtons(notePadManager.pageIndex - 1);
             NotePadCanvas.enabled = true;
             gameMaster.pageManager.ScrollAreaRect.transform.GetChild(0).GetComponent<ScrollRect>().enabled = false;
             gameMaster.pageManager.GameCanvasScrollBar.SetActive(false);
@@ -768,8 +767,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
             {
                 // The difference between frames is applied in world space, so the box follows the
                 // cursor one to one.
-                Vector3 tempimagePosition = newInput - oldInput;
-                ZoomBox.transform.position += tempimagePosition;
+                ZoomBox.transform.position += newInput - oldInput;
             }
             // Stores the current position even when there is no movement, so the next delta starts
             // from here.
@@ -1298,7 +1296,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                     // shared texture do not change stored pages.
                     Texture2D tempTexture = new Texture2D(notePadManager.notePadRawImage.texture.width, notePadManager.notePadRawImage.texture.height, TextureFormat.ARGB32, false);
                     tempTexture.name = notePadManager.pageIndex.ToString();
-                    tempTexture.SetPixels32(((Texture2D)notePadManager.notePadRawImage.texture).GetPixels32() as Color32[]);
+                    tempTexture.SetPixels32(((Texture2D)notePadManager.notePadRawImage.texture).GetPixels32());
                     tempTexture.Apply();
                     notePadManager.notePadPages.Add(tempTexture);
                 }
@@ -1310,7 +1308,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                     // size.
                     Color32[] resetColorArray = new Color32[notePadManager.notePadRawImage.texture.width * notePadManager.notePadRawImage.texture.height];
                     resetColorArray.Fill(new Color32(0, 0, 0, 0));
-                    tempTexture.SetPixels32(resetColorArray as Color32[]);
+                    tempTexture.SetPixels32(resetColorArray);
                     tempTexture.Apply();
                     notePadManager.notePadPages.Add(tempTexture);
 
