@@ -306,10 +306,9 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic
     /// </summary>
     public float ReturnLineHeight(int playableSectionIndex, int scriptIndex)
     {
-        Vector3 localPostionLineFeedContainer = clickableSections[playableSectionIndex].script[scriptIndex].gameObject.transform.localPosition;
-        float linefeedContainerLocalPostiion = -clickableSections[playableSectionIndex].script[scriptIndex].transform.parent.transform.localPosition.y;
-        float postionToSend = linefeedContainerLocalPostiion - localPostionLineFeedContainer.y;
-        return postionToSend;
+        Vector3 lineLocalPosition = clickableSections[playableSectionIndex].script[scriptIndex].gameObject.transform.localPosition;
+        float containerDistanceFromTop = -clickableSections[playableSectionIndex].script[scriptIndex].transform.parent.transform.localPosition.y;
+        return containerDistanceFromTop - lineLocalPosition.y;
     }
     /// <summary>
     /// Processes one queued line per 0.01 s. Both lists are filled together and must be removed

@@ -65,7 +65,7 @@ public class ShowVideoManager : MonoBehaviour
         videoPlayer.clip = videoClip;
         videoPlayer.time = 0;
 
-        videoPlayer.SetDirectAudioVolume((ushort)0, volume);
+        videoPlayer.SetDirectAudioVolume(0, volume);
 
         //begining to load the video
         videoPlayer.Prepare();
@@ -109,7 +109,7 @@ public class ShowVideoManager : MonoBehaviour
             if (CalculateSlider)
             {
                 // Slider value is the fraction of frames shown, e.g. frame 300 of 1200 gives 0.25.
-                slider.value = (float) videoPlayer.frame / (float) videoPlayer.clip.frameCount;
+                slider.value = videoPlayer.frame / (float) videoPlayer.clip.frameCount;
                 yield return new WaitForSeconds(0.2f);   
             }
         }
@@ -136,7 +136,7 @@ public class ShowVideoManager : MonoBehaviour
 
     public void PlayVideo()
     {
-        videoPlayer.SetDirectAudioVolume((ushort)0, volume);
+        videoPlayer.SetDirectAudioVolume(0, volume);
 
 
         gameMaster.playButton.GetComponent<MyUIAVButton>().TurnOnButton();
@@ -148,8 +148,7 @@ public class ShowVideoManager : MonoBehaviour
 
         // Turns the slider fraction back into a frame index so playback resumes at the slider
         // position, e.g. 0.25 of 1200 frames starts at frame 300.
-        float rawTimeInSeconds = ((float) slider.value * videoPlayer.frameCount);
-        videoPlayer.frame = (long)rawTimeInSeconds;
+        videoPlayer.frame = (long)(slider.value * videoPlayer.frameCount);
 
         videoPlayer.Play();
 
@@ -195,7 +194,7 @@ public class ShowVideoManager : MonoBehaviour
         SliderBlocker.SetActive(true);
 
         videoPlayer.Stop();
-        videoPlayer.frame = (long)0;
+        videoPlayer.frame = 0;
         slider.value = 0;
 
         videoPlayer.targetTexture.Release();
@@ -387,8 +386,7 @@ public class ShowVideoManager : MonoBehaviour
     {
         captions.text = "";
 
-        float rawTimeInSeconds = ((float) slider.value * videoPlayer.frameCount);
-        videoPlayer.frame = (long)rawTimeInSeconds;
+        videoPlayer.frame = (long)(slider.value * videoPlayer.frameCount);
         displayMinutes.text = Mathf.Floor((int)(videoPlayer.time / 60)).ToString("00");
         displaySeconds.text = ((int) videoPlayer.time % 60).ToString("00");
         Canvas.ForceUpdateCanvases();
@@ -463,8 +461,7 @@ public class ShowVideoManager : MonoBehaviour
         
         slider.value = actualSliderValue;
 
-        float rawTimeInSeconds = ((float) slider.value * videoPlayer.frameCount);
-        videoPlayer.frame = (long)rawTimeInSeconds;
+        videoPlayer.frame = (long)(slider.value * videoPlayer.frameCount);
 
         SliderActiveCoroutine = SliderActive_coroutine();
         StartCoroutine(SliderActiveCoroutine);
