@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using TMPro;
 
 public class ChangeRendererAlpha : MonoBehaviour
 {
@@ -17,7 +16,7 @@ public class ChangeRendererAlpha : MonoBehaviour
     Color tempColor;
     public void OnEnable()
     {
-        StartCoroutine(TextAlphaChange());
+        StartCoroutine(RendererAlphaChange());
     }
     /// <summary>
     /// The alpha loop ends with the object, so the next enable starts the only one.
@@ -26,7 +25,7 @@ public class ChangeRendererAlpha : MonoBehaviour
     {
         LeanTween.cancel(this.gameObject);
     }
-    IEnumerator TextAlphaChange()
+    IEnumerator RendererAlphaChange()
     {
         // Alpha is set to startValue before the delay, so the sprite holds that value until the
         // tween begins.
