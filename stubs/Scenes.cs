@@ -77,13 +77,6 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        static int Index(string path)
-        {
-            int index = IndexOf(path);
-            if (index < 0) throw new ArgumentException($"Scene '{path}' couldn't be loaded because it has not been added to the build settings");
-            return index;
-        }
-
         static void Unload(Scene scene)
         {
             foreach (var root in scene.Roots()) Engine.DestroyNow(root);

@@ -55,7 +55,7 @@ public class WhiteboardTests
         Assert.True(wi.SecondaryPanels[0].gameObject.activeSelf); // the pen's options
         Assert.Equal(VisibleWindows.Painting, gm.VisibleWindow);
         Pointer.Click(wi.SecondaryPanels[0].transform.GetChild(1).gameObject); // its swatches black, red, blue, then sizes 3, 6, 12
-        Pointer.Click(Host.Find("Size 12"));
+        Pointer.Click(GameObject.Find("Size 12"));
         Drag(area, new Vector2(-100, 0), new Vector2(100, 0));
         Assert.Equal(new Color32(255, 0, 0, 255), Pixel(drawable.scrollableTexture, 0, 0));
         Assert.Equal(255, Pixel(drawable.scrollableTexture, 0, 5).a); // 12 wide
@@ -203,10 +203,10 @@ public class WhiteboardTests
         Assert.Equal("1/1", notepad.pageCounterText.text);
         Assert.Equal(255, Pixel(drawable.notePadTexture, 50, 0).a);
 
-        Pointer.Enter(Host.Find("Notepad edge"));
-        Assert.Same(Host.Find("Cursor canvas").GetComponent<CursorControllerUI>().handCursor, Host.Find("Arrow").GetComponent<Image>().sprite);
+        Pointer.Enter(GameObject.Find("Notepad edge"));
+        Assert.Same(GameObject.Find("Cursor canvas").GetComponent<CursorControllerUI>().handCursor, GameObject.Find("Arrow").GetComponent<Image>().sprite);
         Assert.True(wi.SecondaryPanels[0].gameObject.activeSelf);
-        Pointer.Down(Host.Find("Notepad edge")); // the edge closes the open option panel
+        Pointer.Down(GameObject.Find("Notepad edge")); // the edge closes the open option panel
         Assert.False(wi.SecondaryPanels[0].gameObject.activeSelf);
         Host.Click(wi.NotePadButton.gameObject, wi.NotePadButtonPressed);
         Assert.False(wi.NotePadCanvas.enabled);
